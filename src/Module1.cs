@@ -44,299 +44,299 @@ internal partial class Module1 {
     public static extern unsafe void* DecodePointer(void* Ptr);
     [DllImport("KERNEL32.dll", EntryPoint="EncodePointer"), SuppressUnmanagedCodeSecurity, ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success), SecurityCritical]
     public static extern unsafe void* EncodePointer(void* Ptr);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="__ExceptionPtrCopy", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void __ExceptionPtrCopy(void* p0, void* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="LockitCtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std._Lockit* LockitCtor(std._Lockit* p0, int p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="LockitDtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void LockitDtor(std._Lockit* p0);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="malloc", SetLastError=true), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void* @new(uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity, DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity, DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="free", SetLastError=true)]
     internal static extern unsafe void delete(void* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity, DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity, DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="isprint", SetLastError=true)]
     internal static extern int isprint(int p0);
-    [SuppressUnmanagedCodeSecurity, DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity, DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="malloc", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void* malloc(uint p0);
-    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged), DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="free", SetLastError=true)]
     internal static extern unsafe void free(void* p0);
-    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention=CallingConvention.StdCall, EntryPoint="", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged), DllImport("kernel32", CallingConvention=CallingConvention.StdCall, EntryPoint="GetTickCount64", SetLastError=true)]
     internal static extern ulong GetTickCount64();
-    [SuppressUnmanagedCodeSecurity, DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity, DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="__CxxQueryExceptionSize", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern int __CxxQueryExceptionSize();
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="__CxxDetectRethrow", SetLastError=true), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int __CxxDetectRethrow(void* p0);
     /// <summary>
     /// ThisCall imports take the native object pointer as the first argument.
     /// </summary>
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3DeviceGetType", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe PT3Device.PT3DeviceType PT3DeviceGetType(PT3Device* p0);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.Cdecl, EntryPoint="PT3DeviceTypeGetValue", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern ulong PT3DeviceTypeGetValue(PT3Device.PT3DeviceType p0);
     /// <summary>
     /// U1 marshals the return as a one-byte bool. Without it, the default is a four-byte BOOL.
     /// </summary>
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3DeviceIsPOE", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static extern unsafe bool PT3DeviceIsPOE(PT3Device* p0, PT3Device.POEStatus* p1);
-    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention=CallingConvention.StdCall, EntryPoint="", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged), DllImport("vcruntime140", CallingConvention=CallingConvention.StdCall, EntryPoint="_CxxThrowException", SetLastError=true)]
     internal static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3FeaturesGetCapabilities", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3FeaturesGetCapabilities(PT3Features* p0, uint* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3VersionGetFPGAFirmwareVersion", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe byte PT3VersionGetFPGAFirmwareVersion(PT3Version* p0, byte* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3VersionGetSoftwareVersion", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int PT3VersionGetSoftwareVersion(PT3Version* p0, byte* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3VersionGetHardwareVersion", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int PT3VersionGetHardwareVersion(PT3Version* p0, byte* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3VersionGetFPGAVerSN", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int PT3VersionGetFPGAVerSN(PT3Version* p0, ulong* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3VersionGetFPGAVer", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int PT3VersionGetFPGAVer(PT3Version* p0, ushort* p1);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="__CxxUnregisterExceptionObject", SetLastError=true), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="__CxxExceptionFilter", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="ExceptionCatchGuard", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void ExceptionCatchGuard(void* p0);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="__CxxRegisterExceptionObject", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="memmove", SetLastError=true), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void* memmove(void* p0, void* p1, uint p2);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.Cdecl, EntryPoint="ThrowLengthError", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void ThrowLengthError(sbyte* p0);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.Cdecl, EntryPoint="ThrowOutOfRange", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void ThrowOutOfRange(sbyte* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="ExceptionCopyCtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.exception* ExceptionCopyCtor(std.exception* p0, std.exception* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="ExceptionDtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void ExceptionDtor(std.exception* p0);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.Cdecl, EntryPoint="ThrowBadArrayNewLength", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern void ThrowBadArrayNewLength();
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.Cdecl, EntryPoint="GetErrorString", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte* GetErrorString(int p0);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.Cdecl, EntryPoint="GetSystemErrorString", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte* GetSystemErrorString(int p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3DeviceGetName", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int PT3DeviceGetName(PT3Device* p0, byte* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3DeviceClose", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3DeviceClose(PT3Device* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3DeviceOpen", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3DeviceOpen(PT3Device* p0);
-    [DllImport("", CallingConvention=CallingConvention.StdCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("user32", CallingConvention=CallingConvention.StdCall, EntryPoint="LoadImageW", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* LoadImageW(HINSTANCE__* p0, char* p1, uint p2, int p3, int p4, uint p5);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3FeaturesCtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe PT3Features* PT3FeaturesCtor(PT3Features* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3FeaturesEnable", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3FeaturesEnable(PT3Features* p0, PT3Features.Features p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3FeaturesSetMode", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3FeaturesSetMode(PT3Features* p0, byte p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3FeaturesDisable", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3FeaturesDisable(PT3Features* p0, PT3Features.Features p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3FeaturesAttach", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3FeaturesAttach(PT3Features* p0, PT3Device* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3FeaturesDtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3FeaturesDtor(PT3Features* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3FeaturesGetEnabled", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static extern unsafe bool PT3FeaturesGetEnabled(PT3Features* p0, uint* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3FeaturesSetRange", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static extern unsafe bool PT3FeaturesSetRange(PT3Features* p0, uint p1, uint p2);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3FeaturesApply", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static extern unsafe bool PT3FeaturesApply(PT3Features* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3FeaturesGetSupported", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static extern unsafe bool PT3FeaturesGetSupported(PT3Features* p0, uint* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3FeaturesGetFilters", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static extern unsafe bool PT3FeaturesGetFilters(PT3Features* p0, PT3Features.Filters* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3FeaturesSetFilters", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static extern unsafe bool PT3FeaturesSetFilters(PT3Features* p0, PT3Features.Filters* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3FeaturesClearFilters", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static extern unsafe bool PT3FeaturesClearFilters(PT3Features* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3FeaturesGetSimpleFilters", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static extern unsafe bool PT3FeaturesGetSimpleFilters(PT3Features* p0, PT3Features.SimpleFilters* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe bool PT3FeaturesGetSimpleFilters(PT3Features* p0, PT3Features.SimpleFilter* p1);
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3FeaturesSetSimpleFilters", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static extern unsafe bool PT3FeaturesSetSimpleFilters(PT3Features* p0, PT3Features.SimpleFilters* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe bool PT3FeaturesSetSimpleFilters(PT3Features* p0, PT3Features.SimpleFilter* p1);
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3FeaturesClearSimpleFilters", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static extern unsafe bool PT3FeaturesClearSimpleFilters(PT3Features* p0);
-    [DllImport("", CallingConvention=CallingConvention.StdCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("kernel32", CallingConvention=CallingConvention.StdCall, EntryPoint="GlobalMemoryStatusEx", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GlobalMemoryStatusEx(_MEMORYSTATUSEX* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3VersionCtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe PT3Version* PT3VersionCtor(PT3Version* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3VersionGetPTVersions", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3VersionGetPTVersions(PT3Version* p0, PT3Version.PTVersions* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3VersionAttach", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3VersionAttach(PT3Version* p0, PT3Device* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3VersionGetText", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3VersionGetText(PT3Version* p0, byte* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3VersionGetCounters", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int PT3VersionGetCounters(PT3Version* p0, PT3Version.CounterV2Native p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3VersionGetSFPInfo", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int PT3VersionGetSFPInfo(PT3Version* p0, PT3Version.SFPInfo* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3CtrlDevEnumCtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe PT3CtrlDevEnum* PT3CtrlDevEnumCtor(PT3CtrlDevEnum* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3CtrlDevEnumRelease", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3CtrlDevEnumRelease(PT3CtrlDevEnum* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3CtrlDevEnumGetDevice", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe PT3Device* PT3CtrlDevEnumGetDevice(PT3CtrlDevEnum* p0, int p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3CtrlDevEnumGetDevCnt", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int PT3CtrlDevEnumGetDevCnt(PT3CtrlDevEnum* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3CtrlDevEnumInit", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int PT3CtrlDevEnumInit(PT3CtrlDevEnum* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity, DllImport("", CallingConvention=CallingConvention.StdCall, EntryPoint="", SetLastError=true)]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity, DllImport("user32", CallingConvention=CallingConvention.StdCall, EntryPoint="LoadIconW", SetLastError=true)]
     internal static extern unsafe HICON__* LoadIconW(HINSTANCE__* p0, char* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3DiskDumperCtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe PT3DiskDumper* PT3DiskDumperCtor(PT3DiskDumper* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3DiskDumperDtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3DiskDumperDtor(PT3DiskDumper* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3DiskDumperClose", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3DiskDumperClose(PT3DiskDumper* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3DiskDumperDownload", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3DiskDumperDownload(PT3DiskDumper* p0, ulong p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3DiskDumperFormat", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3DiskDumperFormat(PT3DiskDumper* p0, char* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3DiskDumperGetStatus", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe PT3DiskDumper.DiskDumpStatus* PT3DiskDumperGetStatus(PT3DiskDumper* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3DiskDumperSetFanoutSW", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3DiskDumperSetFanoutSW(PT3DiskDumper* p0, byte p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3DiskDumperSetInitBLKNum", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3DiskDumperSetInitBLKNum(PT3DiskDumper* p0, uint p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3DiskDumperOpen", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3DiskDumperOpen(PT3DiskDumper* p0, PT3Device* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3DiskDumperUpload", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3DiskDumperUpload(PT3DiskDumper* p0, ulong p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3DiskDumperSetUploadFanoutSW", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3DiskDumperSetUploadFanoutSW(PT3DiskDumper* p0, byte p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3DiskDumperSetUploadInitBLKNum", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PT3DiskDumperSetUploadInitBLKNum(PT3DiskDumper* p0, uint p1);
-    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention=CallingConvention.StdCall, EntryPoint="", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged), DllImport("kernel32", CallingConvention=CallingConvention.StdCall, EntryPoint="GetModuleHandleW", SetLastError=true)]
     internal static extern unsafe HINSTANCE__* GetModuleHandleW(char* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="LocaleIdGetIndex", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint LocaleIdGetIndex(std.locale.id* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="CodecvtAlwaysNoconv", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static extern unsafe bool CodecvtAlwaysNoconv(std.codecvt_base* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufDtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void StreambufDtor(std.er* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="IosDtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void IosDtor(std.fa* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="IosSetstate", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void IosSetstate(std.fa* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreamFlush", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void StreamFlush(std.ek* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreamDtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void StreamDtor(std.ek* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreamWrite", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.ek* StreamWrite(std.ek* p0, sbyte* p1, long p2);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreamSeek", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.ek* StreamSeek(std.ek* p0, long p1, int p2);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreamTell", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.fj* StreamTell(std.ek* p0, std.fj* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="CodecvtIn", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int CodecvtIn(std.eq* p0, int* p1, sbyte* p2, sbyte* p3, sbyte** p4, sbyte* p5, sbyte* p6, sbyte** p7);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="CodecvtOut", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int CodecvtOut(std.eq* p0, int* p1, sbyte* p2, sbyte* p3, sbyte** p4, sbyte* p5, sbyte* p6, sbyte** p7);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufEback", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte* StreambufEback(std.er* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufGptr", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte* StreambufGptr(std.er* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufPbase", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte* StreambufPbase(std.er* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufEgptr", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte* StreambufEgptr(std.er* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufPptr", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte* StreambufPptr(std.er* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufGndec", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte* StreambufGndec(std.er* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufEpptr", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte* StreambufEpptr(std.er* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufGninc", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte* StreambufGninc(std.er* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="IosClear", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void IosClear(std.fa* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="IosCtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.fa* IosCtor(std.fa* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreamCtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.ek* StreamCtor(std.ek* p0, std.er* p1, [MarshalAs(UnmanagedType.U1)] bool p2, int p3);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="CodecvtUnshift", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int CodecvtUnshift(std.eq* p0, int* p1, sbyte* p2, sbyte* p3, sbyte** p4);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufCtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.er* StreambufCtor(std.er* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufGetloc", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.locale* StreambufGetloc(std.er* p0, std.locale* p1);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufSetg", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void StreambufSetg(std.er* p0, sbyte* p1, sbyte* p2, sbyte* p3);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufInit", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void StreambufInit(std.er* p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufInit", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void StreambufInit(std.er* p0, sbyte** p1, sbyte** p2, int* p3, sbyte** p4, sbyte** p5, int* p6);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.Cdecl, EntryPoint="CodecvtGetcat", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint CodecvtGetcat(std.locale.facet** p0, std.locale* p1);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="fclose", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int fclose(_iobuf* p0);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="wcscpy_s", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int wcscpy_s(char* p0, uint p1, char* p2);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.ThisCall, EntryPoint="PT3DeviceTransfer", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int PT3DeviceTransfer(PT3Device* p0, ulong p1, byte* p2, int p3, byte* p4, int p5);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("pt3dev", CallingConvention=CallingConvention.Cdecl, EntryPoint="PT3DeviceTypeGetId", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern uint PT3DeviceTypeGetId(PT3Device.PT3DeviceType p0);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="fwrite", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint fwrite(void* p0, uint p1, uint p2, _iobuf* p3);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="memcpy_s", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int memcpy_s(void* p0, uint p1, void* p2, uint p3);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="_lock_file", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void _lock_file(_iobuf* p0);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="setvbuf", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int setvbuf(_iobuf* p0, sbyte* p1, int p2, uint p3);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="fsetpos", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int fsetpos(_iobuf* p0, long* p1);
-    [DllImport("", CallingConvention=CallingConvention.StdCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("kernel32", CallingConvention=CallingConvention.StdCall, EntryPoint="Sleep", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern void Sleep(uint p0);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="fgetc", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int fgetc(_iobuf* p0);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="fflush", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int fflush(_iobuf* p0);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="_fseeki64", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _fseeki64(_iobuf* p0, long p1, int p2);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="fgetpos", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int fgetpos(_iobuf* p0, long* p1);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="ungetc", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int ungetc(int p0, _iobuf* p1);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="_unlock_file", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void _unlock_file(_iobuf* p0);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="_fsopen", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _iobuf* fsopen(char* p0, int p1, int p2);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.Cdecl, EntryPoint="LocaleInit", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.locale._Locimp* LocaleInit();
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="_Init_thread_header", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern void InitThreadHeader(int p0);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="_Init_thread_footer", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern void InitThreadFooter(int p0);
-    [DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="BadCastCtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.bad_cast* BadCastCtor(std.bad_cast* p0, sbyte* p1);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="fputc", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int fputc(int p0, _iobuf* p1);
-    [DllImport("", CallingConvention=CallingConvention.StdCall, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("kernel32", CallingConvention=CallingConvention.StdCall, EntryPoint="GetSystemTime", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void GetSystemTime(_SYSTEMTIME* p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* _getFiberPtrId();
-    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged), DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="_amsg_exit", SetLastError=true)]
     internal static extern void _amsg_exit(int p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     internal static extern void __security_init_cookie();
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="_cexit", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern void _cexit();
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="__FrameUnwindFilter", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="terminate", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern void terminate();
     /// <summary>
     /// Reverses the byte order of a 64-bit value in three steps: swap adjacent bytes, then adjacent
@@ -993,7 +993,7 @@ internal partial class Module1 {
     /// Windows Forms needs a single-threaded apartment on the UI thread.
     /// </summary>
     [STAThread]
-    internal static int main(string[] args) {
+    internal static int Main(string[] args) {
         Application.EnableVisualStyles();
         // Must run before the first window is created, or it throws InvalidOperationException.
         Application.SetCompatibleTextRenderingDefault(false);
@@ -1057,18 +1057,19 @@ internal partial class Module1 {
         return true;
     }
     /// <summary>
-    /// The device pointer is held in the first four bytes. The parameterless overload stores null.
+    /// The whole device pointer is held in the first pointer-sized field. The parameterless
+    /// overload stores null.
     /// </summary>
     internal static unsafe PT3Flasher* PT3FlasherCtor(PT3Flasher* c, PT3Device* dev) {
-        *(int*)c = (int)dev;
+        *(PT3Device**)c = dev;
         return c;
     }
     internal static unsafe PT3Flasher* PT3FlasherCtor(PT3Flasher* c) {
-        *(int*)c = 0;
+        *(PT3Device**)c = null;
         return c;
     }
     internal static unsafe void PT3FlasherSetDevice(PT3Flasher* c, PT3Device* dev) {
-        *(int*)c = (int)dev;
+        *(PT3Device**)c = dev;
     }
     internal static unsafe void FstreamDtor(std.jp* c) {
         std.jp* stream = (std.jp*)((nint)c + 112);

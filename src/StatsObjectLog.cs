@@ -1,3 +1,5 @@
+using System;
+
 /// <summary>
 /// Writes text to a TextBox. Threshold values and their enable flags are stored separately, and
 /// every flag starts disabled.
@@ -17,6 +19,9 @@ public class StatsObjectLog : StatsObject
     private byte txBWThrEn;
     private byte rxCRCThrEn;
     private byte txCRCThrEn;
+
+    // Whether each watched value (RX BW, TX BW, RX CRC, TX CRC) was above its threshold.
+    private bool[] above = new bool[4];
     
     protected byte paused = 0;
     protected byte doReset = 0;
@@ -48,6 +53,64 @@ public class StatsObjectLog : StatsObject
         this.txBWThrEn = txBWThrEn;
         this.rxCRCThrEn = rxCRCThrEn;
         this.txCRCThrEn = txCRCThrEn;
+    }
+
+    /// <summary>
+    /// The first sample, or the first after Reset or Zero, is only the baseline. After it, a line
+    /// with the time is written when a watched value goes above its enabled threshold and when it
+    /// comes back below. CRC errors are a percentage of the frames since the previous sample.
+    /// </summary>
+    public virtual void Update(PT3Statistics stats)
+    {
+        if (stats.version == 1)
+        {
+            PT3StatisticsV1 stat = stats.statsV1;
+            if (firstUpdate != 0 || doReset != 0 || doZero != 0)
+            {
+                firstUpdate = 0;
+                doReset = 0;
+                doZero = 0;
+                lastStat = new PT3StatisticsV1(stat);
+                return;
+            }
+            PT3StatisticsV1 delta = new PT3StatisticsV1(stat);
+            delta.Substract(lastStat);
+            lastStat.CopyFrom(stat);
+
+            string[] names = { "RX bandwidth", "TX bandwidth", "RX CRC errors", "TX CRC errors" };
+            double[] thresholds = { rxBWThr, txBWThr, rxCRCThr, txCRCThr };
+            byte[] enables = { rxBWThrEn, txBWThrEn, rxCRCThrEn, txCRCThrEn };
+            double[] values = new double[4];
+            for (int p = 0; p < 2; p++)
+            {
+                values[p] = stat.ports[p].bwPercent;
+                double total = (double)delta.ports[p].totalValid + (double)delta.ports[p].totalInvalid;
+                values[p + 2] = (total > 0) ? delta.ports[p].crcError / total * 100 : 0;
+            }
+            for (int i = 0; i < 4; i++)
+            {
+                if (enables[i] == 0)
+                {
+                    above[i] = false;
+                    continue;
+                }
+                bool isAbove = values[i] > thresholds[i];
+                if (isAbove != above[i] && paused == 0)
+                {
+                    above[i] = isAbove;
+                    string s = DateTime.Now.ToString("HH:mm:ss") + " " + names[i] + (isAbove ? " above " : " back below ") +
+                        thresholds[i].ToString("0.##") + " %: " + values[i].ToString("0.##") + " %" + Environment.NewLine;
+                    if (textbox.InvokeRequired)
+                    {
+                        textbox.Invoke(new AddTextDelegate(addText), new object[] { s });
+                    }
+                    else
+                    {
+                        addText(s);
+                    }
+                }
+            }
+        }
     }
 
     public virtual void Pause()

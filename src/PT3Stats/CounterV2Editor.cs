@@ -37,6 +37,10 @@ namespace PT3Stats
                 throw;
             }
         }
+        void updateConfig()
+        {
+            throw new System.NotImplementedException("issue 7: V2 counters");
+        }
         unsafe void arm()
         {
             if (components != null)

@@ -359,6 +359,33 @@ namespace PT3Stats
 			}
 		}
 		
+		/// <summary>
+		/// Two hex digits a byte, "**" for a byte the mask leaves out, separated by spaces.
+		/// </summary>
+		private string getAsHex()
+		{
+			unsafe
+			{
+				StringBuilder retVal = new StringBuilder("");
+				for (int ptr = 0; ptr < Length; ptr++)
+				{
+					if ((mask & 1u << ptr) != 0u)
+					{
+						retVal.Append(data[ptr].ToString("x2"));
+					}
+					else
+					{
+						retVal.Append("**");
+					}
+					if (ptr < Length - 1)
+					{
+						retVal.Append(' ');
+					}
+				}
+				return retVal.ToString();
+			}
+		}
+		
 		private void saveHex()
 		{
 			int ptr = 0;

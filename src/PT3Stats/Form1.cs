@@ -333,6 +333,166 @@ namespace PT3Stats {
 			}
 		}
 		/// <summary>
+		/// Creates the program's objects and binds the displays to their controls: the counter
+		/// table's labels label1..label27 are port 1 (RX) and label28..label54 port 2 (TX), each
+		/// column in CounterType order. Then statistics start running.
+		/// </summary>
+		unsafe void Form1_Load(object sender, EventArgs e) {
+			sp = new PT3I2CStatsProvider();
+			totalCountersRX = new StatsObjectCounter[27];
+			totalCountersTX = new StatsObjectCounter[27];
+			for(int i = 0; i < 27; i++) {
+				totalCountersRX[i] = new StatsObjectCounter((Label)tableLayoutPanel1.Controls["label" + (i + 1)], 1, (StatsObjectCounter.CounterType)i);
+				totalCountersTX[i] = new StatsObjectCounter((Label)tableLayoutPanel1.Controls["label" + (i + 28)], 2, (StatsObjectCounter.CounterType)i);
+				sp.Register(totalCountersRX[i]);
+				sp.Register(totalCountersTX[i]);
+			}
+			sp.Register(new StatsObjectCounter(DropCount, 1, StatsObjectCounter.CounterType.droppedTotal));
+			sp.Register(new StatsObjectCounter(hwDropCount, 1, StatsObjectCounter.CounterType.hwDropped));
+			sp.Register(new StatsObjectCounter(linkUp, 1, StatsObjectCounter.CounterType.linkUp));
+			sp.Register(new StatsObjectCounter(linkDown, 1, StatsObjectCounter.CounterType.linkDown));
+			sp.Register(new StatsObjectCounter(net_poe_V_A, 1, StatsObjectCounter.CounterType.POEVoltage1));
+			sp.Register(new StatsObjectCounter(net_poe_A_A, 1, StatsObjectCounter.CounterType.POECurrent1));
+			sp.Register(new StatsObjectCounter(net_poe_W_A, 1, StatsObjectCounter.CounterType.POEPower1));
+			sp.Register(new StatsObjectCounter(net_poe_V_B, 2, StatsObjectCounter.CounterType.POEVoltage2));
+			sp.Register(new StatsObjectCounter(net_poe_A_B, 2, StatsObjectCounter.CounterType.POECurrent2));
+			sp.Register(new StatsObjectCounter(net_poe_W_B, 2, StatsObjectCounter.CounterType.POEPower2));
+			soMeterBw1 = new StatsObjectAvBwMeter(aGauge2, 1);
+			soMeterCRC1 = new StatsObjectAvCRCMeter(aGauge3, 1);
+			soMeterBw2 = new StatsObjectAvBwMeter(aGauge5, 2);
+			soMeterCRC2 = new StatsObjectAvCRCMeter(aGauge6, 2);
+			sp.Register(new StatsObjectInstantBWMeter(aGauge1, 1));
+			sp.Register(soMeterBw1);
+			sp.Register(soMeterCRC1);
+			sp.Register(new StatsObjectInstantBWMeter(aGauge4, 2));
+			sp.Register(soMeterBw2);
+			sp.Register(soMeterCRC2);
+			soGraph1 = new StatsObjectGraph(chart1, 1);
+			soGraph2 = new StatsObjectGraph(chart2, 2);
+			sp.Register(soGraph1);
+			sp.Register(soGraph2);
+			graphsScaleComboBox.SelectedIndex = 0;
+			sp.Register(new StatsObjectPoeChart(poeChart1, 1));
+			regsDisplay = new PhyRegsDisplay();
+			regsDisplay.Location = new Point(6, 42);
+			regsDisplay.Size = new Size(600, 40);
+			debugGroupBox.Controls.Add(regsDisplay);
+			phyRegs = new StatsObjectPhyRegs(regsDisplay);
+			sp.Register(phyRegs);
+			soLog1 = new StatsObjectLog(textBox1);
+			sp.RegisterLog(soLog1);
+			filterCtrl = new FilterControl();
+			filterCtrl.Location = new Point(6, 40);
+			filterCtrl.FilterChangedEvent += filterChanged;
+			groupBox17.Controls.Add(filterCtrl);
+			simpleFilterCtrl = new SimpleFilterControl();
+			simpleFilterCtrl.Location = new Point(6, 40);
+			simpleFiltersGB.Controls.Add(simpleFilterCtrl);
+			counterV2Controls = new CounterV2Control[16];
+			for(int i = 0; i < 16; i++) {
+				counterV2Controls[i] = new CounterV2Control(i);
+				countersV2Table.Controls.Add(counterV2Controls[i]);
+				sp.Register(counterV2Controls[i]);
+			}
+			tabs.AddRange(new TabPage[] { tabPage1, tabPage2, tabPage4, tabPage6, tabPage3, tabPage7, tabPage5, tabPage8 });
+			devEnumerator = Module1.PT3CtrlDevEnumCtor((PT3CtrlDevEnum*)Module1.@new((uint)sizeof(PT3CtrlDevEnum)));
+			Module1.PT3CtrlDevEnumInit(devEnumerator);
+			devFeatures = Module1.PT3FeaturesCtor((PT3Features*)Module1.@new((uint)sizeof(PT3Features)));
+			devVersion = Module1.PT3VersionCtor((PT3Version*)Module1.@new((uint)sizeof(PT3Version)));
+			devDiskDumper = Module1.PT3DiskDumperCtor((PT3DiskDumper*)Module1.@new((uint)sizeof(PT3DiskDumper)));
+			statsStarted = 1;
+			button4.Text = "Pause";
+			updateGUIForOnlineChange();
+			timer1.Enabled = true;
+		}
+		/// <summary>
+		/// Lists the taps. The selected tap is opened and goes online when it is not; while it is
+		/// online the statistics are polled; when it is gone the program goes offline.
+		/// </summary>
+		unsafe void timer1_Tick(object sender, EventArgs e) {
+			int count = Module1.PT3CtrlDevEnumGetDevCnt(devEnumerator);
+			if(devicesList.Items.Count != count) {
+				byte* name = stackalloc byte[256];
+				devicesList.Items.Clear();
+				for(int i = 0; i < count; i++) {
+					Module1.PT3DeviceGetName(Module1.PT3CtrlDevEnumGetDevice(devEnumerator, i), name);
+					devicesList.Items.Add(new string((sbyte*)name));
+				}
+				if(count > 0) {
+					// The selection change handler calls back here to go online.
+					devicesList.SelectedIndex = 0;
+					return;
+				}
+			}
+			PT3Device* dev = (devicesList.SelectedIndex >= 0) ? Module1.PT3CtrlDevEnumGetDevice(devEnumerator, devicesList.SelectedIndex) : null;
+			if(dev == null) {
+				if(isOnline != 0) {
+					isOnline = 0;
+					updateGUIForOnlineChange();
+				}
+				return;
+			}
+			if(isOnline == 0) {
+				if(devFeatures->device != null && devFeatures->device != dev) {
+					Module1.PT3DeviceClose(devFeatures->device);
+				}
+				Module1.PT3DeviceOpen(dev);
+				Module1.PT3FeaturesAttach(devFeatures, dev);
+				Module1.PT3VersionAttach(devVersion, dev);
+				PT3Version.PTVersions versions;
+				Module1.PT3VersionGetPTVersions(devVersion, &versions);
+				isCompat = isVersionSupported(&versions) ? 1 : 0;
+				if(isCompat == 0) {
+					label79.Text = "This device's firmware version is not supported";
+					return;
+				}
+				uint caps;
+				Module1.PT3FeaturesGetCapabilities(devFeatures, &caps);
+				// The first page is selected first: Mono's TabControl fails when pages are removed
+				// while one past the new end is selected.
+				tabControl1.SelectedIndex = 0;
+				displayTabs(caps);
+				currentDevType = Module1.PT3DeviceGetType(dev);
+				((PT3I2CStatsProvider)sp).setStatsDevice(devVersion, devFeatures);
+				isOnline = 1;
+				updateGUIForOnlineChange();
+			}
+			sp.Update();
+		}
+		/// <summary>
+		/// Shows the tap's name, versions and serial, sets the feature checkboxes from the tap
+		/// without writing them back, and enables the controls by isOnline and isFlashing.
+		/// </summary>
+		unsafe void updateGUIForOnlineChange() {
+			bool ready = isOnline != 0 && isFlashing == 0;
+			if(isOnline != 0) {
+				byte* text = stackalloc byte[256];
+				Module1.PT3DeviceGetName(devFeatures->device, text);
+				label79.Text = new string((sbyte*)text);
+				label79.ForeColor = Color.Black;
+				Module1.PT3VersionGetText(devVersion, text);
+				ulong serial;
+				Module1.PT3VersionGetFPGAVerSN(devVersion, &serial);
+				GPSSats.Text = new string((sbyte*)text) + "  Serial: " + serial;
+				uint feats;
+				Module1.PT3FeaturesGetEnabled(devFeatures, &feats);
+				updatingFeatsCheckboxes = 1;
+				spanModeCheckbox.Checked = (feats & (1u << (int)PT3Features.Features.UWCONFIG_CHECKBOX)) != 0;
+				loopbackCheckBox.Checked = (feats & (1u << (int)PT3Features.Features.UANYMIXCONFIG_CHECKBOX)) == 0;
+				updatingFeatsCheckboxes = 0;
+			}
+			else {
+				label79.Text = "No device";
+				GPSSats.Text = "";
+			}
+			for(int i = 0; i < tabs.Count; i++) {
+				tabs[i].Enabled = ready || i == 6;
+			}
+			devicesList.Enabled = isFlashing == 0;
+			button5.Enabled = ready;
+			button6.Enabled = ready;
+		}
+		/// <summary>
 		/// Both graphs get the same index so RX and TX always share one time scale.
 		/// </summary>
 		void graphsScaleComboBox_SelectedIndexChanged(object sender, EventArgs e) {
@@ -602,30 +762,30 @@ namespace PT3Stats {
 		/// </summary>
 		unsafe void fwUpdateWorker_DoWork(object sender, DoWorkEventArgs e) {
 			// This code is executed in a background thread, be carefull as it's async
-			PT3Device* currDev = PT3CtrlDevEnum.PT3CtrlDevEnumdev(devEnumerator, 0);
+			PT3Device* currDev = Module1.PT3CtrlDevEnumGetDevice(devEnumerator, 0);
 			PT3Device.PT3DevLock(currDev);
-			PT3Flasher* flasher = (PT3Flasher*)PT3Flasher.@new((uint)sizeof(PT3Flasher));
+			PT3Flasher* flasher = (PT3Flasher*)Module1.@new((uint)sizeof(PT3Flasher));
 			PT3Flasher* devFlasher;
 			bool initDone = false;
 			try {
 				if(flasher != null) {
-					devFlasher = PT3Flasher.PT3FlasherInit(flasher);
+					devFlasher = Module1.PT3FlasherCtor(flasher);
 				} else {
 					devFlasher = null;
 				}
 				initDone = true;
 			} finally {
 				if(!initDone) {
-					PT3Flasher.delete(flasher);
+					Module1.delete(flasher);
 				}
 			}
-			PT3Flasher.PT3FlasherSetDev(devFlasher, currDev);
+			Module1.PT3FlasherSetDevice(devFlasher, currDev);
 			int bForce = (forceUpdateCheckbox.Checked == true) ? 1 : 0;
 			int result = PT3Flasher.PT3FlashFirmware(devFlasher, textBox2.Text, bForce, fwUpdateWorker);
 			PT3Device.PT3DevUnlock(currDev);
 			// The return code goes back through e.Result to RunWorkerCompleted on the GUI thread.
 			e.Result = result;
-			PT3Flasher.delete(devFlasher);
+			Module1.delete(devFlasher);
 		}
 		/// <summary>
 		/// Codes -1, -2 and -3 get a message. Any other value, success included, closes silently
@@ -676,6 +836,22 @@ namespace PT3Stats {
 				writeConfigToEEPROM_2.Enabled = true;
 			}
 		}
+		/// <summary>
+		/// Bytes in B, KB, MB or GB, in steps of 1024: 536870912 gives "512 MB".
+		/// </summary>
+		string getStringWithUnit(ulong bytes) {
+			string[] units = { "B", "KB", "MB", "GB" };
+			double value = bytes;
+			int unit = 0;
+			while(value >= 1024 && unit < units.Length - 1) {
+				value /= 1024;
+				unit++;
+			}
+			return value.ToString("0.##") + " " + units[unit];
+		}
+		void diskDumpTimer_Tick(object sender, EventArgs e) {
+			throw new NotImplementedException("issue 9: capture to disk");
+		}
 		void checkBox7_CheckedChanged(object sender, EventArgs e) {
 		}
 		/// <summary>
@@ -686,14 +862,14 @@ namespace PT3Stats {
 		unsafe void spanModeCheckbox_CheckedChanged(object sender, EventArgs e) {
 			if(updatingFeatsCheckboxes == 0) {
 				if(spanModeCheckbox.Checked) {
-					PT3Features.PT3FeaturesSetCfgFeature(devFeatures, PT3Features.Features.UWCONFIG_CHECKBOX);
+					Module1.PT3FeaturesEnable(devFeatures, PT3Features.Features.UWCONFIG_CHECKBOX);
 				} else {
-					PT3Features.PT3FeaturesUnsetCfgFeature(devFeatures, PT3Features.Features.UWCONFIG_CHECKBOX);
+					Module1.PT3FeaturesDisable(devFeatures, PT3Features.Features.UWCONFIG_CHECKBOX);
 				}
 				if(loopbackCheckBox.Checked) {
-					PT3Features.PT3FeaturesUnsetCfgFeature(devFeatures, PT3Features.Features.UANYMIXCONFIG_CHECKBOX);
+					Module1.PT3FeaturesDisable(devFeatures, PT3Features.Features.UANYMIXCONFIG_CHECKBOX);
 				} else {
-					PT3Features.PT3FeaturesSetCfgFeature(devFeatures, PT3Features.Features.UANYMIXCONFIG_CHECKBOX);
+					Module1.PT3FeaturesEnable(devFeatures, PT3Features.Features.UANYMIXCONFIG_CHECKBOX);
 				}
 				media_1000fd_1.Enabled = spanModeCheckbox.Checked;
 				media_100fd_1.Enabled = spanModeCheckbox.Checked;
@@ -779,6 +955,12 @@ namespace PT3Stats {
 			this.updateFilters();
 			PT3Features.PT3FeaturesSaveConfigFilters(this.devFeatures);
 			this.saveFiltersButton.Enabled = false;
+		}
+		void updateFilters() {
+			throw new NotImplementedException("issue 6: filters");
+		}
+		void updateSimpleFilters() {
+			throw new NotImplementedException("issue 6: filters");
 		}
 		void filterChanged(object sender) {
 			this.saveFiltersButton.Enabled = true;

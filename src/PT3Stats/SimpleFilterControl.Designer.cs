@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using PT3Features;
+using static PT3Features;
 using System.Net;
 using System.Text;
 
@@ -199,11 +199,11 @@ namespace PT3Stats
 			}
 
 			string maskedString = null;
-			PT3Manager.Program.generateMaskedString(new IPAddress(dstIp), new IPAddress(dstMask), (char)masking_char, ref maskedString);
+			Module1.generateMaskedString(new IPAddress(dstIp), new IPAddress(dstMask), (char)masking_char, ref maskedString);
 
 			dstIpTB.Text = maskedString;
 
-			PT3Manager.Program.generateMaskedString(new IPAddress(srcIp), new IPAddress(srcMask), (char)masking_char, ref maskedString);
+			Module1.generateMaskedString(new IPAddress(srcIp), new IPAddress(srcMask), (char)masking_char, ref maskedString);
 
 			srcIpTB.Text = maskedString;
 
@@ -267,7 +267,7 @@ namespace PT3Stats
 				components.Dispose();
 			}
 
-			PT3Manager.Program.delete(this.filter);
+			Module1.delete(this.filter);
 		}
 
 		#region Component Designer generated code

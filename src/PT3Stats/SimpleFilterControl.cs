@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Runtime.ExceptionServices;
-using PT3Features;
+using static PT3Features;
 
 namespace PT3Stats
 {

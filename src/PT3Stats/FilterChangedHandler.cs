@@ -1,0 +1,4 @@
+namespace PT3Stats
+{
+	public delegate void FilterChangedHandler(object sender);
+}
