@@ -125,6 +125,44 @@ public class StatsObjectAvBwMeter : StatsObjectMeter
         // Starts set so the first update can take its baseline.
         firstUpdate = 1;
     }
+
+    /// <summary>
+    /// BWpercent is the time-weighted average of the instant bandwidth since startDate: each
+    /// sample's bwPercent counts for the interval since lastUpdateTime.
+    /// </summary>
+    public override void Update(PT3Statistics stats)
+    {
+        if (stats.version == 1)
+        {
+            PT3StatisticsV1 stat = stats.statsV1;
+            float bw = stat.ports[port - 1].bwPercent;
+
+            if (firstUpdate != 0 || doReset != 0)
+            {
+                firstUpdate = 0;
+                doReset = 0;
+                startDate = stat.date;
+                lastUpdateTime = stat.date;
+                BWpercent = bw;
+            }
+            else if (stat.date > lastUpdateTime)
+            {
+                BWpercent = (BWpercent * (lastUpdateTime - startDate) + bw * (stat.date - lastUpdateTime)) / (stat.date - startDate);
+                lastUpdateTime = stat.date;
+            }
+
+            float p = BWpercent;
+            if (meter.InvokeRequired)
+            {
+                SetFloatDelegate fd = new SetFloatDelegate(setValue);
+                meter.Invoke(fd, new object[] { p });
+            }
+            else
+            {
+                setValue(p);
+            }
+        }
+    }
 }
 
 public class StatsObjectAvCRCMeter : StatsObjectMeter
@@ -138,5 +176,41 @@ public class StatsObjectAvCRCMeter : StatsObjectMeter
     {
         // Starts set so the first update can take its baseline.
         firstUpdate = 1;
+    }
+
+    /// <summary>
+    /// Shows the CRC errors since the baseline as a percentage of all frames (valid plus invalid)
+    /// since the baseline; 0 while no frame came.
+    /// </summary>
+    public override void Update(PT3Statistics stats)
+    {
+        if (stats.version == 1)
+        {
+            PT3Stat portStats = stats.statsV1.ports[port - 1];
+            UInt64 tot = portStats.totalValid + portStats.totalInvalid;
+
+            if (firstUpdate != 0 || doReset != 0)
+            {
+                firstUpdate = 0;
+                doReset = 0;
+                startCRC = portStats.crcError;
+                startTot = tot;
+            }
+
+            float p = 0;
+            if (tot > startTot)
+            {
+                p = (float)((portStats.crcError - startCRC) * 100.0 / (tot - startTot));
+            }
+            if (meter.InvokeRequired)
+            {
+                SetFloatDelegate fd = new SetFloatDelegate(setValue);
+                meter.Invoke(fd, new object[] { p });
+            }
+            else
+            {
+                setValue(p);
+            }
+        }
     }
 }
