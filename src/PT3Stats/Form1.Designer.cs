@@ -1146,7 +1146,7 @@ namespace PT3Stats {
 			this.tableLayoutPanel9.Dock = DockStyle.Fill;
 			this.tableLayoutPanel9.Name = "tableLayoutPanel9";
 			this.checkBox1.AutoSize = true;
-			this.checkBox1.Text = "Threshold 1";
+			this.checkBox1.Text = "RX bandwidth above";
 			this.checkBox1.Name = "checkBox1";
 			this.checkBox1.CheckedChanged += new EventHandler(this.LogThrChanged);
 			this.numericUpDown1.DecimalPlaces = 2;
@@ -1156,7 +1156,7 @@ namespace PT3Stats {
 			this.numericUpDown1.Name = "numericUpDown1";
 			this.numericUpDown1.ValueChanged += new EventHandler(this.LogThrChanged);
 			this.checkBox2.AutoSize = true;
-			this.checkBox2.Text = "Threshold 2";
+			this.checkBox2.Text = "RX CRC errors above";
 			this.checkBox2.Name = "checkBox2";
 			this.checkBox2.CheckedChanged += new EventHandler(this.LogThrChanged);
 			this.numericUpDown2.DecimalPlaces = 2;
@@ -1166,7 +1166,7 @@ namespace PT3Stats {
 			this.numericUpDown2.Name = "numericUpDown2";
 			this.numericUpDown2.ValueChanged += new EventHandler(this.LogThrChanged);
 			this.checkBox3.AutoSize = true;
-			this.checkBox3.Text = "Threshold 3";
+			this.checkBox3.Text = "TX bandwidth above";
 			this.checkBox3.Name = "checkBox3";
 			this.checkBox3.CheckedChanged += new EventHandler(this.LogThrChanged);
 			this.numericUpDown3.DecimalPlaces = 2;
@@ -1176,7 +1176,7 @@ namespace PT3Stats {
 			this.numericUpDown3.Name = "numericUpDown3";
 			this.numericUpDown3.ValueChanged += new EventHandler(this.LogThrChanged);
 			this.checkBox4.AutoSize = true;
-			this.checkBox4.Text = "Threshold 4";
+			this.checkBox4.Text = "TX CRC errors above";
 			this.checkBox4.Name = "checkBox4";
 			this.checkBox4.CheckedChanged += new EventHandler(this.LogThrChanged);
 			this.numericUpDown4.DecimalPlaces = 2;
