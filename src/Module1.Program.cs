@@ -5,7 +5,17 @@ internal partial class Module1 {
     /// Fills the CRC-32 table (reflected, polynomial 0xEDB88320) that CRC32Update reads.
     /// </summary>
     internal static unsafe void adz(CRC32Generator* c) {
-        throw new NotImplementedException("issue 8: firmware update");
+        uint index = 0;
+        do {
+            uint crc = index;
+            int bit = 8;
+            do {
+                crc = ((crc & 1U) != 0U) ? (crc >> 1) ^ 0xEDB88320U : crc >> 1;
+                bit--;
+            } while (bit > 0);
+            *(int*)((nint)(index * 4) + (nint)c) = (int)crc;
+            index++;
+        } while (index < 256U);
     }
     /// <summary>
     /// CounterV2's constructor.

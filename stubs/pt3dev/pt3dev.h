@@ -36,6 +36,11 @@
  * Each write is saved at once; eeprom.bin and flash.bin hold the region up to the highest byte
  * written so far, and bytes past the end of the file read as 0. The folder is made as needed.
  *
+ * Firmware image (file, written whole at the start of FLASH by the program's PT3FlashFirmware):
+ *    0 u32 typeId        PT3DeviceTypeGetId(PT3DeviceGetType(dev)) (0x103); force skips the check
+ *    4 u8  firmware[n]
+ *  4+n u32 crc           CRC-32 (reflected 0xEDB88320, init and xorout all ones) of bytes 0 to 3+n
+ *
  * EEPROM config (read at PT3DeviceOpen, which then sets the enabled feature mask from it):
  *    0 u32 magic         PT3_EEPROM_MAGIC (0x43335450, "PT3C"): a config is saved
  *    4 u32 features      feature mask
