@@ -1555,7 +1555,7 @@ namespace PT3Stats {
 			this.pictureBox1.Size = new Size(24, 24);
 			this.pictureBox1.Name = "pictureBox1";
 			this.label79.AutoSize = true;
-			this.label79.Location = new Point(420, 25);
+			this.label79.Location = new Point(80, 85);
 			this.label79.Text = "";
 			this.label79.Name = "label79";
 			this.label92.AutoSize = true;
