@@ -9,19 +9,31 @@ public unsafe struct PT3Flasher
 {
     public PT3Device* device;
 
+    // The EEPROM config (stubs/pt3dev/pt3dev.h): u32 magic "PT3C" at 0, u32 feature mask at 4,
+    // u32 timestamp mode at 8. Clearing drops the magic and the mask; the timestamp mode stays.
     public static void PT3ClearConfig(PT3Features* features)
     {
-        throw new NotImplementedException("issue 5: tap settings");
+        ulong zero = 0;
+        Module1.PT3DeviceTransfer(features->device, 0x01000000UL, (byte*)&zero, 8, null, 0);
     }
 
     public static void PT3SaveConfig(PT3Features* features)
     {
-        throw new NotImplementedException("issue 5: tap settings");
+        uint* config = stackalloc uint[2];
+        config[0] = 0x43335450;
+        Module1.PT3FeaturesGetEnabled(features, &config[1]);
+        Module1.PT3DeviceTransfer(features->device, 0x01000000UL, (byte*)config, 8, null, 0);
     }
 
+    // The timestamp mode (0: off) is written to the EEPROM at once; the tap shows it as the
+    // TIMESTAMP_CHECKBOX feature, set here too and again from the EEPROM when it is opened.
     public static void PT3UpdateFeatureEEPROM(PT3Features* features, int value)
     {
-        throw new NotImplementedException("issue 5: tap settings");
+        if (value != 0)
+            Module1.PT3FeaturesEnable(features, PT3Features.Features.TIMESTAMP_CHECKBOX);
+        else
+            Module1.PT3FeaturesDisable(features, PT3Features.Features.TIMESTAMP_CHECKBOX);
+        Module1.PT3DeviceTransfer(features->device, 0x01000008UL, (byte*)&value, 4, null, 0);
     }
 
     public static int PT3FlashFirmware(PT3Flasher* flasher, string fileName, int force, BackgroundWorker worker)

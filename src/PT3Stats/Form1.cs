@@ -479,6 +479,48 @@ namespace PT3Stats {
 				updatingFeatsCheckboxes = 1;
 				spanModeCheckbox.Checked = (feats & (1u << (int)PT3Features.Features.UWCONFIG_CHECKBOX)) != 0;
 				loopbackCheckBox.Checked = (feats & (1u << (int)PT3Features.Features.UANYMIXCONFIG_CHECKBOX)) == 0;
+				media_an.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_AN_CHECKBOX)) != 0;
+				media_1000fd.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_1000FD_CHECKBOX)) != 0;
+				media_100fd.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_100FD_CHECKBOX)) != 0;
+				media_100hd.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_100HD_CHECKBOX)) != 0;
+				media_10fd.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_10FD_CHECKBOX)) != 0;
+				media_10hd.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_10HD_CHECKBOX)) != 0;
+				media_pause.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_PAUSE_CHECKBOX)) != 0;
+				media_apause.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_APAUSE_CHECKBOX)) != 0;
+				media_force_ms.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_FORCE_MS_CHECKBOX)) != 0;
+				media_master.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_MASTER_CHECKBOX)) != 0;
+				media_an_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_AN_1_CHECKBOX)) != 0;
+				media_1000fd_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_1000FD_1_CHECKBOX)) != 0;
+				media_100fd_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_100FD_1_CHECKBOX)) != 0;
+				media_100hd_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_100HD_1_CHECKBOX)) != 0;
+				media_10fd_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_10FD_1_CHECKBOX)) != 0;
+				media_10hd_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_10HD_1_CHECKBOX)) != 0;
+				media_pause_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_PAUSE_1_CHECKBOX)) != 0;
+				media_apause_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_APAUSE_1_CHECKBOX)) != 0;
+				media_force_ms_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_FORCE_MS_1_CHECKBOX)) != 0;
+				media_master_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_MASTER_1_CHECKBOX)) != 0;
+				packetSlicing.Checked = (feats & (1u << (int)PT3Features.Features.PACKET_SLICING_CHECKBOX)) != 0;
+				disablePortA.Checked = (feats & (1u << (int)PT3Features.Features.DISABLE_PORT_A_CHECKBOX)) != 0;
+				disablePortB.Checked = (feats & (1u << (int)PT3Features.Features.DISABLE_PORT_B_CHECKBOX)) != 0;
+				UsbDumpCheckBox.Checked = (feats & (1u << (int)PT3Features.Features.USB_DUMP_CHECKBOX)) != 0;
+				KeepCrc32CheckBox.Checked = (feats & (1u << (int)PT3Features.Features.KEEP_CRC32_CHECKBOX)) != 0;
+				transmitCrcErrorsCheckBox.Checked = (feats & (1u << (int)PT3Features.Features.TRANSMIT_CRC_ERRORS_CHECKBOX)) != 0;
+				timestampEnable.Checked = (feats & (1u << (int)PT3Features.Features.TIMESTAMP_CHECKBOX)) != 0;
+				media_1000fd_1.Enabled = spanModeCheckbox.Checked;
+				media_100fd_1.Enabled = spanModeCheckbox.Checked;
+				media_100hd_1.Enabled = spanModeCheckbox.Checked;
+				media_10fd_1.Enabled = spanModeCheckbox.Checked;
+				media_10hd_1.Enabled = spanModeCheckbox.Checked;
+				media_an_1.Enabled = spanModeCheckbox.Checked;
+				media_pause.Enabled = spanModeCheckbox.Checked;
+				media_apause.Enabled = spanModeCheckbox.Checked;
+				media_force_ms.Enabled = spanModeCheckbox.Checked;
+				media_master.Enabled = spanModeCheckbox.Checked;
+				media_pause_1.Enabled = spanModeCheckbox.Checked;
+				media_apause_1.Enabled = spanModeCheckbox.Checked;
+				media_force_ms_1.Enabled = spanModeCheckbox.Checked;
+				media_master_1.Enabled = spanModeCheckbox.Checked;
+				mediaA_groupbox.Text = spanModeCheckbox.Checked ? "Port A" : "Inline";
 				updatingFeatsCheckboxes = 0;
 			}
 			else {
@@ -890,6 +932,35 @@ namespace PT3Stats {
 				}
 				else {
 					mediaA_groupbox.Text = "Inline";
+				}
+				writeConfigToEEPROM.Enabled = true;
+				writeConfigToEEPROM_2.Enabled = true;
+			}
+		}
+		/// <summary>
+		/// Loopback is on exactly when UANYMIXCONFIG is off, as span mode writes it.
+		/// </summary>
+		unsafe void loopbackCheckBox_CheckedChanged(object sender, EventArgs e) {
+			if(updatingFeatsCheckboxes == 0) {
+				if(loopbackCheckBox.Checked) {
+					Module1.PT3FeaturesDisable(devFeatures, PT3Features.Features.UANYMIXCONFIG_CHECKBOX);
+				} else {
+					Module1.PT3FeaturesEnable(devFeatures, PT3Features.Features.UANYMIXCONFIG_CHECKBOX);
+				}
+				writeConfigToEEPROM.Enabled = true;
+				writeConfigToEEPROM_2.Enabled = true;
+			}
+		}
+		/// <summary>
+		/// The media and feature boxes share this handler; each carries its feature bit in Tag.
+		/// </summary>
+		unsafe void featureCheckBox_CheckedChanged(object sender, EventArgs e) {
+			if(updatingFeatsCheckboxes == 0) {
+				CheckBox box = (CheckBox)sender;
+				if(box.Checked) {
+					Module1.PT3FeaturesEnable(devFeatures, (PT3Features.Features)box.Tag);
+				} else {
+					Module1.PT3FeaturesDisable(devFeatures, (PT3Features.Features)box.Tag);
 				}
 				writeConfigToEEPROM.Enabled = true;
 				writeConfigToEEPROM_2.Enabled = true;

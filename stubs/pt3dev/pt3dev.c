@@ -149,11 +149,16 @@ void PT3DeviceOpen(PT3Device *dev)
     dev->openedAt = pt3dev_now();
     pt3dev_traffic_load(dev);
     load_eeprom(dev);
-    uint32_t magic, mask;
+    uint32_t magic, mask, timestamps;
     memcpy(&magic, dev->eeprom, 4);
     memcpy(&mask, dev->eeprom + 4, 4);
+    memcpy(&timestamps, dev->eeprom + 8, 4);
     if (magic == PT3_EEPROM_MAGIC)
         dev->features = mask;
+    if (timestamps)
+        dev->features |= 1u << PT3_FEATURE_TIMESTAMP;
+    else
+        dev->features &= ~(1u << PT3_FEATURE_TIMESTAMP);
     pthread_mutex_unlock(&dev->lock);
 }
 

@@ -39,6 +39,9 @@
  * EEPROM config (read at PT3DeviceOpen, which then sets the enabled feature mask from it):
  *    0 u32 magic         PT3_EEPROM_MAGIC (0x43335450, "PT3C"): a config is saved
  *    4 u32 features      feature mask
+ *    8 u32 timestamps    timestamp mode (0: off), written on its own; whatever the magic, the
+ *                        open sets feature bit PT3_FEATURE_TIMESTAMP (28) when it is non-zero
+ *                        and clears it when it is 0
  *
  * Locking: PT3DevLock/PT3DevUnlock take the device's mutex, which is recursive, so a thread that
  * holds it may call PT3DeviceTransfer and the others (they take it too).
@@ -78,6 +81,7 @@
 #define PT3_MAX_FLOWS    64
 #define PT3_N_PHY_REGS   5
 #define PT3_EEPROM_MAGIC 0x43335450u
+#define PT3_FEATURE_TIMESTAMP 28
 
 typedef struct {
     uint64_t lessThan64, between64And1518, moreThan1518, collision, crcError, jabber, bytes,
