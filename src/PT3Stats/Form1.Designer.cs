@@ -1281,6 +1281,7 @@ namespace PT3Stats {
 			this.button10.Size = new Size(100, 25);
 			this.button10.Text = "Start";
 			this.button10.Name = "button10";
+			this.button10.Click += new EventHandler(this.button10_Click);
 			this.groupBox6.Controls.Add(this.tableLayoutPanel5);
 			this.groupBox6.Location = new Point(6, 225);
 			this.groupBox6.Size = new Size(400, 105);

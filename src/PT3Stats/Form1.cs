@@ -849,8 +849,46 @@ namespace PT3Stats {
 			}
 			return value.ToString("0.##") + " " + units[unit];
 		}
-		void diskDumpTimer_Tick(object sender, EventArgs e) {
-			throw new NotImplementedException("issue 9: capture to disk");
+		/// <summary>
+		/// Starts a capture of the tap to the named file with the page's settings, or stops and
+		/// closes the running one. Max file size is in MB and the cache track bar in MiB.
+		/// </summary>
+		unsafe void button10_Click(object sender, EventArgs e) {
+			if(isDiskDumpRunning) {
+				diskDumpTimer.Enabled = false;
+				Module1.PT3DiskDumperClose(devDiskDumper);
+				isDiskDumpRunning = false;
+				button10.Text = "Start";
+				return;
+			}
+			if(String.IsNullOrEmpty(diskDumpFile.Text)) {
+				MessageBox.Show("Please specify a file to capture to.", "PT3Stats", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			Module1.PT3DiskDumperOpen(devDiskDumper, devFeatures->device);
+			fixed(char* name = diskDumpFile.Text) {
+				Module1.PT3DiskDumperFormat(devDiskDumper, name);
+			}
+			Module1.PT3DiskDumperUpload(devDiskDumper, Convert.ToUInt64(maxFileSize.Text) * 1024 * 1024);
+			Module1.PT3DiskDumperSetUploadInitBLKNum(devDiskDumper, Convert.ToUInt32(filesCount.Text));
+			Module1.PT3DiskDumperSetUploadFanoutSW(devDiskDumper, Convert.ToByte(loop.Checked));
+			Module1.PT3DiskDumperSetFanoutSW(devDiskDumper, Convert.ToByte(ddStopIfFull.Checked));
+			Module1.PT3DiskDumperDownload(devDiskDumper, (ulong)maxCacheSizeTrackBar.Value * 1024 * 1024);
+			isDiskDumpRunning = true;
+			diskDumpTimer.Enabled = true;
+			button10.Text = "Stop";
+		}
+		/// <summary>
+		/// A capture that stopped by itself (stop if full) goes back to idle as if Stop was pressed.
+		/// </summary>
+		unsafe void diskDumpTimer_Tick(object sender, EventArgs e) {
+			PT3DiskDumper.DiskDumpStatus* status = Module1.PT3DiskDumperGetStatus(devDiskDumper);
+			writtenSize.Text = getStringWithUnit(status->writtenSize);
+			droppedSize.Text = getStringWithUnit(status->droppedSize);
+			usedCacheSize.Text = getStringWithUnit(status->usedCacheSize);
+			if(status->running == 0) {
+				button10_Click(null, null);
+			}
 		}
 		void checkBox7_CheckedChanged(object sender, EventArgs e) {
 		}

@@ -43,6 +43,30 @@
  * Locking: PT3DevLock/PT3DevUnlock take the device's mutex, which is recursive, so a thread that
  * holds it may call PT3DeviceTransfer and the others (they take it too).
  *
+ * Capture to disk (PT3DiskDumper; capture points to the stand-in's own capture state). Frames go
+ * from the tap down into a cache (download side) and from the cache up into a ring of files
+ * (upload side):
+ *   Open(dev)                binds a new capture to the tap, taking its flows (closes any before).
+ *   Format(name)             the file, UTF-16 (C# chars); the extension picks the format: .pcap
+ *                            (microseconds, Ethernet), .erf (type ETH, port in the flags), else
+ *                            pcapng (one interface a port, FCS length 4).
+ *   SetFanoutSW(on)          stop if full: 1, the capture stops by itself when a frame finds no
+ *                            room (cache full, or ring full without loop); 0, the frame is dropped.
+ *   Upload(bytes)            a file's largest size (0: no limit); then the next file of the ring.
+ *   SetUploadInitBLKNum(n)   the number of files of the ring (0 as 1): name, name_1.ext, ...
+ *   SetUploadFanoutSW(on)    loop: after the last file, the first is written again.
+ *   Download(bytes)          starts the capture with a cache of that many bytes (needs a name).
+ *   GetStatus()              DiskDumpStatus: bytes written to the files (headers too), bytes of
+ *                            records dropped, bytes the cache held at the last 10 ms turn,
+ *                            running (0 once stopped).
+ *   Close()                  stops the capture, waits for it, and frees it. Dtor: the same.
+ *   SetInitBLKNum is not used by a capture to disk; the stand-in has none.
+ * Each flow's frame k (k = 1, 2, ...) is written at k / fps seconds after Download, its size the
+ * flow's, FCS included (wrong for crc): dst MAC ff:ff:ff:ff:ff:ff (bcast), 01:00:5e:00:00:01 or
+ * 33:33:00:00:00:01 (mcast), else 02:00:00:00:00:<other port>; src 02:00:00:00:00:<port>; IPv6
+ * (fd00::port to ff02::1 or fd00::other) or else IPv4 (10.0.0.port to 255.255.255.255, 224.0.0.1
+ * or 10.0.0.other); TCP, ICMP, or else UDP (port 1024 to 9).
+ *
  * PT3StatsBlock (272 bytes, little endian):
  *    0 u64 dateMs        ms since the tap was opened
  *    8 u64 droppedCount
