@@ -621,6 +621,11 @@ internal partial class Module1 {
                     }
                     index--;
                 }
+                // A group of fewer than four characters now sits at the top; it is moved down so
+                // that it is right-aligned as in the forward pass ("::1" is 0x0001), and the
+                // nibbles above it stay fully matched.
+                value >>= 4 * (4 - digits);
+                groupMask = ((groupMask >> (4 * (4 - digits))) | (0xFFFFu << (4 * digits))) & 0xFFFFu;
                 // byteIndex is the low byte of the group, so byteIndex - 1 must still be a valid
                 // index.
                 if (byteIndex < 1) {

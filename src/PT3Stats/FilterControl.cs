@@ -183,6 +183,7 @@ namespace PT3Stats
 				{
 					sb[sel + 1] = '*';
 					sb[sel + 2] = '*';
+					lower += 1;
 				}
 				mask = mask & ~(1u<<lower);
 				int d = Length * 3 - 1;
@@ -384,6 +385,33 @@ namespace PT3Stats
 				}
 				return retVal.ToString();
 			}
+		}
+		
+		/// <summary>
+		/// Hands the pattern over in the tap's layout: the bytes, their mask and the length.
+		/// </summary>
+		public unsafe void getFilter(PT3Features.Filters* f)
+		{
+			for (int i = 0; i < Length; i++)
+			{
+				f->data[i] = data[i];
+			}
+			f->mask = mask;
+			f->length = Length;
+		}
+		
+		/// <summary>
+		/// Takes the tap's pattern and shows it in both boxes.
+		/// </summary>
+		public unsafe void setFilter(PT3Features.Filters* f)
+		{
+			for (int i = 0; i < Length; i++)
+			{
+				data[i] = f->data[i];
+			}
+			mask = f->mask;
+			HexBox.Text = getAsHex();
+			ClearBox.Text = getAsText();
 		}
 		
 		private void saveHex()

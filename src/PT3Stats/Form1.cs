@@ -474,6 +474,15 @@ namespace PT3Stats {
 				ulong serial;
 				Module1.PT3VersionGetFPGAVerSN(devVersion, &serial);
 				GPSSats.Text = new string((sbyte*)text) + "  Serial: " + serial;
+				// The editors take what the tap holds before the boxes are checked, so the Set that
+				// checking does sends it back unchanged.
+				PT3Features.Filters filters;
+				bool held = Module1.PT3FeaturesGetFilters(devFeatures, &filters);
+				filterCtrl.setFilter(&filters);
+				enableFiltersCheckBox.Checked = held;
+				held = Module1.PT3FeaturesGetSimpleFilters(devFeatures, simpleFilterCtrl.filter);
+				simpleFilterCtrl.updateControls();
+				enableSimpleFiltersCB.Checked = held;
 				uint feats;
 				Module1.PT3FeaturesGetEnabled(devFeatures, &feats);
 				updatingFeatsCheckboxes = 1;
@@ -956,11 +965,28 @@ namespace PT3Stats {
 			PT3Features.PT3FeaturesSaveConfigFilters(this.devFeatures);
 			this.saveFiltersButton.Enabled = false;
 		}
-		void updateFilters() {
-			throw new NotImplementedException("issue 6: filters");
+		unsafe void updateFilters() {
+			if(enableFiltersCheckBox.Checked) {
+				PT3Features.Filters filters = new PT3Features.Filters();
+				filterCtrl.getFilter(&filters);
+				Module1.PT3FeaturesSetFilters(devFeatures, &filters);
+			}
+			else {
+				Module1.PT3FeaturesClearFilters(devFeatures);
+			}
 		}
-		void updateSimpleFilters() {
-			throw new NotImplementedException("issue 6: filters");
+		/// <summary>
+		/// An enabled IP that does not parse leaves the tap's simple filter as it was.
+		/// </summary>
+		unsafe void updateSimpleFilters() {
+			if(enableSimpleFiltersCB.Checked) {
+				if(simpleFilterCtrl.updateFilter() == 0) {
+					Module1.PT3FeaturesSetSimpleFilters(devFeatures, simpleFilterCtrl.filter);
+				}
+			}
+			else {
+				Module1.PT3FeaturesClearSimpleFilters(devFeatures);
+			}
 		}
 		void filterChanged(object sender) {
 			this.saveFiltersButton.Enabled = true;

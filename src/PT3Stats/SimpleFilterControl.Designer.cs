@@ -32,7 +32,7 @@ namespace PT3Stats
 		private ComboBox ipVersionCB;
 		private ComboBox ipModeCB;
 		private ComboBox portModeCB;
-		private SimpleFilter* filter;
+		internal SimpleFilter* filter;
 		private System.ComponentModel.Container components;
 		public static sbyte masking_char = 42;
 
@@ -351,6 +351,7 @@ namespace PT3Stats
 			this.tableLayoutPanel1.SetRowSpan(this.macModeCB, 2);
 			this.macModeCB.Size = new System.Drawing.Size(66, 21);
 			this.macModeCB.TabIndex = 4;
+			this.macModeCB.SelectedIndexChanged += new System.EventHandler(this.modeCB_SelectedIndexChanged);
 			// 
 			// tableLayoutPanel1
 			// 
@@ -558,6 +559,7 @@ namespace PT3Stats
 			this.ipModeCB.Name = "ipModeCB";
 			this.ipModeCB.Size = new System.Drawing.Size(66, 21);
 			this.ipModeCB.TabIndex = 22;
+			this.ipModeCB.SelectedIndexChanged += new System.EventHandler(this.modeCB_SelectedIndexChanged);
 			// 
 			// portModeCB
 			// 
@@ -569,6 +571,7 @@ namespace PT3Stats
 			this.portModeCB.Name = "portModeCB";
 			this.portModeCB.Size = new System.Drawing.Size(66, 21);
 			this.portModeCB.TabIndex = 23;
+			this.portModeCB.SelectedIndexChanged += new System.EventHandler(this.modeCB_SelectedIndexChanged);
 			// 
 			// SimpleFilterControl
 			// 

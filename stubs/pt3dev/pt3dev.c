@@ -149,6 +149,7 @@ void PT3DeviceOpen(PT3Device *dev)
     dev->openedAt = pt3dev_now();
     pt3dev_traffic_load(dev);
     load_eeprom(dev);
+    pt3dev_filters_load(dev);
     uint32_t magic, mask;
     memcpy(&magic, dev->eeprom, 4);
     memcpy(&mask, dev->eeprom + 4, 4);

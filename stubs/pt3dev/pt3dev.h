@@ -40,6 +40,13 @@
  *    0 u32 magic         PT3_EEPROM_MAGIC (0x43335450, "PT3C"): a config is saved
  *    4 u32 features      feature mask
  *
+ * Filters (filters.c): PT3FeaturesSetFilters / SetSimpleFilters set the filter the tap holds and
+ * turn it on; Clear... turns it off and keeps it; Get... copies it out and returns 1 while it is on.
+ * SaveConfigFilters / SaveConfigSimpleFilters write it with its on flag to PT3DEV_STATE/<serial>/
+ * filters.bin { Filters; u32 on } and simplefilters.bin { SimpleFilter; u32 on }, which
+ * PT3DeviceOpen loads (no file: a zero filter, off). SimpleFilter.mask8 bits: 0-5 dstMAC[i],
+ * 6-11 srcMAC[i], 12-27 dstIP[i], 28-43 srcIP[i] (1: the byte is matched); ports little endian.
+ *
  * Locking: PT3DevLock/PT3DevUnlock take the device's mutex, which is recursive, so a thread that
  * holds it may call PT3DeviceTransfer and the others (they take it too).
  *
@@ -112,6 +119,13 @@ typedef struct {
     uint32_t attrs;    /* PT3FlowAttr bits */
 } PT3Flow;
 
+typedef struct { uint8_t data[32]; uint32_t mask; int32_t length; } Filters;
+typedef struct {
+    uint32_t mask;
+    uint8_t flags, mask8[6], dstMAC[6], srcMAC[6], dstIP[16], srcIP[16], dstPort[2], srcPort[2];
+} SimpleFilter;
+_Static_assert(sizeof(Filters) == 40 && sizeof(SimpleFilter) == 60, "layout above");
+
 typedef struct PT3Device {
     int index;
     char name[64];
@@ -127,6 +141,10 @@ typedef struct PT3Device {
     uint8_t mode;               /* PT3FeaturesSetMode */
     uint8_t eeprom[PT3_EEPROM_SIZE];
     uint8_t *flash;             /* PT3_FLASH_SIZE bytes, allocated on first use */
+    Filters filters;            /* the filters the tap holds (filters.c) */
+    uint32_t filtersOn;
+    SimpleFilter simpleFilter;
+    uint32_t simpleFilterOn;
     pthread_mutex_t lock;
 } PT3Device;
 
@@ -147,5 +165,6 @@ long pt3dev_load(PT3Device *dev, const char *file, void *buf, long size);
                                                /* reads up to size bytes; bytes read, or -1 */
 void pt3dev_traffic_load(PT3Device *dev);      /* parses PT3DEV_TRAFFIC into flows and poe */
 void pt3dev_stats(PT3Device *dev, PT3StatsBlock *b);   /* the block at the time of the call */
+void pt3dev_filters_load(PT3Device *dev);      /* the saved filters, at PT3DeviceOpen */
 
 #endif
