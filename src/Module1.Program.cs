@@ -11,6 +11,9 @@ internal partial class Module1 {
     /// CounterV2's constructor.
     /// </summary>
     internal static unsafe PT3Stats.CounterV2* adv(PT3Stats.CounterV2* c) {
-        throw new NotImplementedException("issue 7: V2 counters");
+        *c = default(PT3Stats.CounterV2);
+        c->ipv4 = c->ipv6 = c->bcast = c->ucast = c->mcast = c->icmp = c->udp = c->tcp = c->crcOk = 2;    // don't care
+        c->ports = 3u;      // both ports; packets
+        return c;
     }
 }

@@ -91,6 +91,7 @@ public unsafe struct PT3Version
     public struct CounterV2Native
     {
         public ulong* counters;
+        public PT3Stats.CounterV2* rules;
     }
 
     public struct SFPInfo

@@ -27,8 +27,8 @@ public class PT3I2CStatsProvider : StatsProvider
 
     /// <summary>
     /// Reads one sample from the tap's statistics block (layout in stubs/pt3dev/pt3dev.h) into
-    /// stats and signals the displays, then the logs. PHY registers are read only while showDebug
-    /// is set.
+    /// stats and signals the displays, then the logs, then the V2 counters' sample. PHY registers
+    /// are read only while showDebug is set.
     /// </summary>
     unsafe public override void Update()
     {
@@ -78,5 +78,27 @@ public class PT3I2CStatsProvider : StatsProvider
         }
         SignalRegistered();
         SignalRegisteredLogs();
+        // Taps with the V2 capability also count by the CounterV2Control rules: a version 2
+        // sample for the displays only.
+        uint caps;
+        Module1.PT3FeaturesGetCapabilities(devF, &caps);
+        if ((caps & 1u) != 0)
+        {
+            ulong* values = stackalloc ulong[17];
+            PT3Version.CounterV2Native counters;
+            counters.counters = values;
+            counters.rules = PT3Stats.CounterV2Control.rules;
+            if (Module1.PT3VersionGetCounters(dev, counters) == 0)
+            {
+                stats.version = 2;
+                for (int i = 0; i < 16; i++)
+                {
+                    stats.statsV2.counters[i] = values[i];
+                }
+                stats.statsV2.droppedCount = values[16];
+                SignalRegistered();
+                stats.version = 1;
+            }
+        }
     }
 }

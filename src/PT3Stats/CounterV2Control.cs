@@ -13,14 +13,19 @@ namespace PT3Stats
 		private Label valueLabel;
 		private Button editButton;
 		private int index;
+		/// <summary>
+		/// The 16 counters' rules, which the provider hands to the tap with each version 2 read.
+		/// </summary>
+		internal static unsafe CounterV2* rules = (CounterV2*)Module1.@new(16u * 92u);
 
 		protected byte paused;
 		protected byte doReset;
 		protected byte doZero;
 
-		public CounterV2Control(int index)
+		unsafe public CounterV2Control(int index)
 		{
 			this.index = index;
+			Module1.adv(rules + index);
 			this.valueLabel = new Label();
 			this.editButton = new Button();
 			this.valueLabel.Text = "Counter " + (index + 1) + ": -";
@@ -28,6 +33,7 @@ namespace PT3Stats
 			this.valueLabel.Location = new System.Drawing.Point(3, 8);
 			this.editButton.Text = "Edit...";
 			this.editButton.Location = new System.Drawing.Point(200, 3);
+			this.editButton.Click += new EventHandler(this.editButton_Click);
 			this.Controls.Add(this.valueLabel);
 			this.Controls.Add(this.editButton);
 			this.Size = new System.Drawing.Size(280, 30);
@@ -45,6 +51,21 @@ namespace PT3Stats
 				else
 				{
 					setValue(str);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Opens the editor on this counter's rule; only OK takes the edited rule.
+		/// </summary>
+		unsafe void editButton_Click(object sender, EventArgs e)
+		{
+			using(CounterV2Editor editor = new CounterV2Editor())
+			{
+				editor.Config = rules[index];
+				if(editor.ShowDialog() == DialogResult.OK)
+				{
+					rules[index] = editor.Config;
 				}
 			}
 		}

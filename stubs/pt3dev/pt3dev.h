@@ -24,7 +24,18 @@
  *   Filters         { u8 data[32]; u32 mask; i32 length; }
  *   SimpleFilter    { u32 mask; u8 flags; u8 mask8[6]; u8 dstMAC[6], srcMAC[6];
  *                     u8 dstIP[16], srcIP[16]; u8 dstPort[2], srcPort[2]; }   (60 bytes)
- *   CounterV2Native { u64 *counters; }
+ *   CounterV2Native { u64 *counters; CounterV2 *rules; }   by value to PT3VersionGetCounters
+ *                   (counters2.c): 16 rules in, 17 counters out (16, then droppedCount, 0);
+ *                   returns 0, or -1 without a device or a pointer.
+ *   CounterV2       { i32 ipv4, ipv6, bcast, ucast, mcast, icmp, udp, tcp, crcOk;
+ *                     u8 ipv4Addr[4], ipv4Mask[4], ipv6Addr[16], ipv6Mask[16];
+ *                     i32 sizeMode; u32 size, ports; i32 bytes; }   (92 bytes)
+ *                   tri-states 0 must not, 1 must, 2 don't care (crcOk: no CRC error);
+ *                   addresses in network order, matched under their mask; sizeMode 0 don't
+ *                   care, 1 greater than size, 2 less, 3 equal; ports bit 0 port 1, bit 1
+ *                   port 2; bytes 0 counts frames, 1 their bytes.
+ *                   Counter i: the frames (or bytes) since the open of the flows that match
+ *                   rule i, n = floor(fps * t) a flow; flows carry the addresses 0.0.0.0 and ::.
  *   PT3Features.Features values are bit numbers of the 32-bit feature mask (GetEnabled).
  *
  * Register map of PT3DeviceTransfer(dev, addr, out, outLen, in, inLen): writes outLen bytes of
