@@ -488,32 +488,12 @@ namespace PT3Stats {
 				updatingFeatsCheckboxes = 1;
 				spanModeCheckbox.Checked = (feats & (1u << (int)PT3Features.Features.UWCONFIG_CHECKBOX)) != 0;
 				loopbackCheckBox.Checked = (feats & (1u << (int)PT3Features.Features.UANYMIXCONFIG_CHECKBOX)) == 0;
-				media_an.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_AN_CHECKBOX)) != 0;
-				media_1000fd.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_1000FD_CHECKBOX)) != 0;
-				media_100fd.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_100FD_CHECKBOX)) != 0;
-				media_100hd.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_100HD_CHECKBOX)) != 0;
-				media_10fd.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_10FD_CHECKBOX)) != 0;
-				media_10hd.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_10HD_CHECKBOX)) != 0;
-				media_pause.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_PAUSE_CHECKBOX)) != 0;
-				media_apause.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_APAUSE_CHECKBOX)) != 0;
-				media_force_ms.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_FORCE_MS_CHECKBOX)) != 0;
-				media_master.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_MASTER_CHECKBOX)) != 0;
-				media_an_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_AN_1_CHECKBOX)) != 0;
-				media_1000fd_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_1000FD_1_CHECKBOX)) != 0;
-				media_100fd_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_100FD_1_CHECKBOX)) != 0;
-				media_100hd_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_100HD_1_CHECKBOX)) != 0;
-				media_10fd_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_10FD_1_CHECKBOX)) != 0;
-				media_10hd_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_10HD_1_CHECKBOX)) != 0;
-				media_pause_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_PAUSE_1_CHECKBOX)) != 0;
-				media_apause_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_APAUSE_1_CHECKBOX)) != 0;
-				media_force_ms_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_FORCE_MS_1_CHECKBOX)) != 0;
-				media_master_1.Checked = (feats & (1u << (int)PT3Features.Features.MEDIA_MASTER_1_CHECKBOX)) != 0;
-				packetSlicing.Checked = (feats & (1u << (int)PT3Features.Features.PACKET_SLICING_CHECKBOX)) != 0;
-				disablePortA.Checked = (feats & (1u << (int)PT3Features.Features.DISABLE_PORT_A_CHECKBOX)) != 0;
-				disablePortB.Checked = (feats & (1u << (int)PT3Features.Features.DISABLE_PORT_B_CHECKBOX)) != 0;
-				UsbDumpCheckBox.Checked = (feats & (1u << (int)PT3Features.Features.USB_DUMP_CHECKBOX)) != 0;
-				KeepCrc32CheckBox.Checked = (feats & (1u << (int)PT3Features.Features.KEEP_CRC32_CHECKBOX)) != 0;
-				transmitCrcErrorsCheckBox.Checked = (feats & (1u << (int)PT3Features.Features.TRANSMIT_CRC_ERRORS_CHECKBOX)) != 0;
+				// Each media and feature box carries its feature bit in Tag.
+				foreach(CheckBox box in new CheckBox[] { media_an, media_1000fd, media_100fd, media_100hd, media_10fd, media_10hd, media_pause, media_apause, media_force_ms, media_master,
+						media_an_1, media_1000fd_1, media_100fd_1, media_100hd_1, media_10fd_1, media_10hd_1, media_pause_1, media_apause_1, media_force_ms_1, media_master_1,
+						packetSlicing, disablePortA, disablePortB, UsbDumpCheckBox, KeepCrc32CheckBox, transmitCrcErrorsCheckBox }) {
+					box.Checked = (feats & (1u << (int)(PT3Features.Features)box.Tag)) != 0;
+				}
 				timestampEnable.Checked = (feats & (1u << (int)PT3Features.Features.TIMESTAMP_CHECKBOX)) != 0;
 				media_1000fd_1.Enabled = spanModeCheckbox.Checked;
 				media_100fd_1.Enabled = spanModeCheckbox.Checked;
