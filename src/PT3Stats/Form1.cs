@@ -495,21 +495,7 @@ namespace PT3Stats {
 					box.Checked = (feats & (1u << (int)(PT3Features.Features)box.Tag)) != 0;
 				}
 				timestampEnable.Checked = (feats & (1u << (int)PT3Features.Features.TIMESTAMP_CHECKBOX)) != 0;
-				media_1000fd_1.Enabled = spanModeCheckbox.Checked;
-				media_100fd_1.Enabled = spanModeCheckbox.Checked;
-				media_100hd_1.Enabled = spanModeCheckbox.Checked;
-				media_10fd_1.Enabled = spanModeCheckbox.Checked;
-				media_10hd_1.Enabled = spanModeCheckbox.Checked;
-				media_an_1.Enabled = spanModeCheckbox.Checked;
-				media_pause.Enabled = spanModeCheckbox.Checked;
-				media_apause.Enabled = spanModeCheckbox.Checked;
-				media_force_ms.Enabled = spanModeCheckbox.Checked;
-				media_master.Enabled = spanModeCheckbox.Checked;
-				media_pause_1.Enabled = spanModeCheckbox.Checked;
-				media_apause_1.Enabled = spanModeCheckbox.Checked;
-				media_force_ms_1.Enabled = spanModeCheckbox.Checked;
-				media_master_1.Enabled = spanModeCheckbox.Checked;
-				mediaA_groupbox.Text = spanModeCheckbox.Checked ? "Port A" : "Inline";
+				spanModeCheckbox_updateMedia();
 				updatingFeatsCheckboxes = 0;
 			}
 			else {
@@ -940,28 +926,35 @@ namespace PT3Stats {
 				} else {
 					Module1.PT3FeaturesEnable(devFeatures, PT3Features.Features.UANYMIXCONFIG_CHECKBOX);
 				}
-				media_1000fd_1.Enabled = spanModeCheckbox.Checked;
-				media_100fd_1.Enabled = spanModeCheckbox.Checked;
-				media_100hd_1.Enabled = spanModeCheckbox.Checked;
-				media_10fd_1.Enabled = spanModeCheckbox.Checked;
-				media_10hd_1.Enabled = spanModeCheckbox.Checked;
-				media_an_1.Enabled = spanModeCheckbox.Checked;
-				media_pause.Enabled = spanModeCheckbox.Checked;
-				media_apause.Enabled = spanModeCheckbox.Checked;
-				media_force_ms.Enabled = spanModeCheckbox.Checked;
-				media_master.Enabled = spanModeCheckbox.Checked;
-				media_pause_1.Enabled = spanModeCheckbox.Checked;
-				media_apause_1.Enabled = spanModeCheckbox.Checked;
-				media_force_ms_1.Enabled = spanModeCheckbox.Checked;
-				media_master_1.Enabled = spanModeCheckbox.Checked;
-				if(spanModeCheckbox.Checked) {
-					mediaA_groupbox.Text = "Port A";
-				}
-				else {
-					mediaA_groupbox.Text = "Inline";
-				}
+				spanModeCheckbox_updateMedia();
 				writeConfigToEEPROM.Enabled = true;
 				writeConfigToEEPROM_2.Enabled = true;
+			}
+		}
+		/// <summary>
+		/// All media and pause/master options follow the span state, and port A is labelled
+		/// "Inline" when span is off; also used when the boxes are set from the tap.
+		/// </summary>
+		void spanModeCheckbox_updateMedia() {
+			media_1000fd_1.Enabled = spanModeCheckbox.Checked;
+			media_100fd_1.Enabled = spanModeCheckbox.Checked;
+			media_100hd_1.Enabled = spanModeCheckbox.Checked;
+			media_10fd_1.Enabled = spanModeCheckbox.Checked;
+			media_10hd_1.Enabled = spanModeCheckbox.Checked;
+			media_an_1.Enabled = spanModeCheckbox.Checked;
+			media_pause.Enabled = spanModeCheckbox.Checked;
+			media_apause.Enabled = spanModeCheckbox.Checked;
+			media_force_ms.Enabled = spanModeCheckbox.Checked;
+			media_master.Enabled = spanModeCheckbox.Checked;
+			media_pause_1.Enabled = spanModeCheckbox.Checked;
+			media_apause_1.Enabled = spanModeCheckbox.Checked;
+			media_force_ms_1.Enabled = spanModeCheckbox.Checked;
+			media_master_1.Enabled = spanModeCheckbox.Checked;
+			if(spanModeCheckbox.Checked) {
+				mediaA_groupbox.Text = "Port A";
+			}
+			else {
+				mediaA_groupbox.Text = "Inline";
 			}
 		}
 		/// <summary>
