@@ -20,12 +20,11 @@ static int tri(int32_t rule, int has)
     return rule == RULE_DONT_CARE || (rule == RULE_MUST) == (has != 0);
 }
 
-/* Flows carry no address: their frames have 0.0.0.0 and ::, so an address matches only where
- * it is 0 under its mask. */
-static int addr_ok(const uint8_t *addr, const uint8_t *mask, int len)
+/* The flow's address ip equals the rule's addr under its mask. */
+static int addr_ok(const uint8_t *addr, const uint8_t *mask, const uint8_t *ip, int len)
 {
     for (int i = 0; i < len; i++)
-        if (addr[i] & mask[i])
+        if ((addr[i] ^ ip[i]) & mask[i])
             return 0;
     return 1;
 }
@@ -42,9 +41,11 @@ static int match(const CounterV2 *r, const PT3Flow *f)
     if ((r->sizeMode == 1 && f->size <= r->size) || (r->sizeMode == 2 && f->size >= r->size)
         || (r->sizeMode == 3 && f->size != r->size))
         return 0;
-    if ((a & FLOW_IPV4) && !addr_ok(r->ipv4Addr, r->ipv4Mask, 4))
+    uint8_t src[16], dst[16];
+    pt3dev_flow_addrs(f, src, dst);
+    if ((a & FLOW_IPV4) && !addr_ok(r->ipv4Addr, r->ipv4Mask, src, 4) && !addr_ok(r->ipv4Addr, r->ipv4Mask, dst, 4))
         return 0;
-    return !(a & FLOW_IPV6) || addr_ok(r->ipv6Addr, r->ipv6Mask, 16);
+    return !(a & FLOW_IPV6) || addr_ok(r->ipv6Addr, r->ipv6Mask, src, 16) || addr_ok(r->ipv6Addr, r->ipv6Mask, dst, 16);
 }
 
 int PT3VersionGetCounters(PT3Version *v, CounterV2Native n)

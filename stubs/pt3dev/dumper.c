@@ -70,22 +70,20 @@ static uint8_t *frame(const PT3Flow *f)
         return NULL;
     memcpy(p, a & FLOW_BCAST ? bc : a & FLOW_MCAST ? (ip6 ? mc6 : mc4) : uc, 6);
     memcpy(p + 6, src, 6);
+    uint8_t srcIP[16], dstIP[16];
+    pt3dev_flow_addrs(f, srcIP, dstIP);
     if (ip6) {
         be16(p + 12, 0x86DD);
-        ip[0] = 0x60, ip[6] = proto, ip[7] = 64, ip[8] = 0xFD, ip[23] = (uint8_t)f->port;
+        ip[0] = 0x60, ip[6] = proto, ip[7] = 64;
         be16(ip + 4, l4);
-        if (a & (FLOW_BCAST | FLOW_MCAST))
-            ip[24] = 0xFF, ip[25] = 0x02, ip[39] = 1;
-        else
-            ip[24] = 0xFD, ip[39] = peer;
+        memcpy(ip + 8, srcIP, 16);
+        memcpy(ip + 24, dstIP, 16);
     } else {
-        uint8_t dst[4] = { 10, 0, 0, peer };
-        if (a & (FLOW_BCAST | FLOW_MCAST))
-            memcpy(dst, a & FLOW_BCAST ? bc : (const uint8_t[4]){ 224, 0, 0, 1 }, 4);
         be16(p + 12, 0x0800);
-        ip[0] = 0x45, ip[6] = 0x40, ip[8] = 64, ip[9] = proto, ip[12] = 10, ip[15] = (uint8_t)f->port;
+        ip[0] = 0x45, ip[6] = 0x40, ip[8] = 64, ip[9] = proto;
         be16(ip + 2, l3);
-        memcpy(ip + 16, dst, 4);
+        memcpy(ip + 12, srcIP, 4);
+        memcpy(ip + 16, dstIP, 4);
         be16(ip + 10, csum(ip, 20));
     }
     if (proto == 17) {

@@ -35,7 +35,9 @@
  *                   care, 1 greater than size, 2 less, 3 equal; ports bit 0 port 1, bit 1
  *                   port 2; bytes 0 counts frames, 1 their bytes.
  *                   Counter i: the frames (or bytes) since the open of the flows that match
- *                   rule i, n = floor(fps * t) a flow; flows carry the addresses 0.0.0.0 and ::.
+ *                   rule i, n = floor(fps * t) a flow; a rule's address matches a flow when,
+ *                   under its mask, it equals the flow's source or destination address (the
+ *                   addresses of its frames in a capture, below; pt3dev_flow_addrs).
  *   PT3Features.Features values are bit numbers of the 32-bit feature mask (GetEnabled).
  *
  * Register map of PT3DeviceTransfer(dev, addr, out, outLen, in, inLen): writes outLen bytes of
@@ -209,6 +211,8 @@ long pt3dev_load(PT3Device *dev, const char *file, void *buf, long size);
                                                /* reads up to size bytes; bytes read, or -1 */
 void pt3dev_traffic_load(PT3Device *dev);      /* parses PT3DEV_TRAFFIC into flows and poe */
 void pt3dev_stats(PT3Device *dev, PT3StatsBlock *b);   /* the block at the time of the call */
+void pt3dev_flow_addrs(const PT3Flow *f, uint8_t src[16], uint8_t dst[16]);
+                                               /* the flow's IP addresses (4 bytes, or 16 for ipv6) */
 void pt3dev_filters_load(PT3Device *dev);      /* the saved filters, at PT3DeviceOpen */
 
 #endif

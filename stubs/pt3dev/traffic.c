@@ -40,6 +40,24 @@ static void parse_line(PT3Device *dev, char *line)
                 f->attrs |= 1u << i;
 }
 
+void pt3dev_flow_addrs(const PT3Flow *f, uint8_t src[16], uint8_t dst[16])
+{
+    uint8_t peer = (uint8_t)(3 - f->port);
+    memset(src, 0, 16);
+    memset(dst, 0, 16);
+    if (f->attrs & FLOW_IPV6) {
+        src[0] = dst[0] = 0xFD, src[15] = (uint8_t)f->port, dst[15] = peer;
+        if (f->attrs & (FLOW_BCAST | FLOW_MCAST))
+            dst[0] = 0xFF, dst[1] = 0x02, dst[15] = 1;
+    } else {
+        src[0] = dst[0] = 10, src[3] = (uint8_t)f->port, dst[3] = peer;
+        if (f->attrs & FLOW_BCAST)
+            memset(dst, 0xFF, 4);
+        else if (f->attrs & FLOW_MCAST)
+            dst[0] = 224, dst[3] = 1;
+    }
+}
+
 void pt3dev_traffic_load(PT3Device *dev)
 {
     char line[512];

@@ -20,18 +20,24 @@ public class CounterV2Tests
         o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
     }
 
-    // Port 2's bytes and both ports' valid frames, read from the tap's statistics block.
+    // Port 2's bytes, both ports' valid frames, port 1's valid frames, and none, read from the
+    // tap's statistics block.
     static unsafe ulong[] Sample(PT3Device* dev)
     {
         byte* block = stackalloc byte[272];
         Assert.Equal(0, Module1.PT3DeviceTransfer(dev, 0UL, null, 0, block, 272));
-        return new ulong[] { *(ulong*)(block + 232), *(ulong*)(block + 152) + *(ulong*)(block + 240) };
+        return new ulong[] { *(ulong*)(block + 232), *(ulong*)(block + 152) + *(ulong*)(block + 240), *(ulong*)(block + 152), 0 };
     }
 
+    // OK with TCP in bytes mode: the TCP flow's bytes only (port 2, 200-byte frames). Cancel: the
+    // rule stays "don't care" on both ports in packets, so every frame counts. An IPv4 address
+    // counts the IPv4 flows sent from or to it: 10.0.0.1 is port 1's source, 10.0.0.9 no flow's.
     [Theory]
-    [InlineData(true)]
-    [InlineData(false)]
-    public unsafe void EditedRuleCountsOnTheTapAfterOkOnly(bool ok)
+    [InlineData("tcp", true, 0)]
+    [InlineData("tcp", false, 1)]
+    [InlineData("10.0.0.1", true, 2)]
+    [InlineData("10.0.0.9", true, 3)]
+    public unsafe void EditedRuleCountsOnTheTapAfterOkOnly(string rule, bool ok, int i)
     {
         PT3Device* dev = Tap.Open("1 1000 100 ipv4 udp bcast", "2 500 200 ipv6 tcp");
         Thread.Sleep(300);
@@ -50,8 +56,16 @@ public class CounterV2Tests
                     if (f is CounterV2Editor editor)
                     {
                         timer.Stop();
-                        Field<CheckBox>(editor, "tcpCB").CheckState = CheckState.Checked;
-                        Field<ComboBox>(editor, "modeCBox").SelectedIndex = 1;
+                        if (rule == "tcp")
+                        {
+                            Field<CheckBox>(editor, "tcpCB").CheckState = CheckState.Checked;
+                            Field<ComboBox>(editor, "modeCBox").SelectedIndex = 1;
+                        }
+                        else
+                        {
+                            Field<CheckBox>(editor, "ipv4CB").CheckState = CheckState.Checked;
+                            Field<TextBox>(editor, "ipv4TB").Text = rule;
+                        }
                         Field<Button>(editor, ok ? "okBtn" : "cancelBtn").PerformClick();
                         return;
                     }
@@ -65,12 +79,9 @@ public class CounterV2Tests
             ulong[] after = Sample(dev);
             string text = Field<Label>(control, "valueLabel").Text;
             ulong value = ulong.Parse(text.Substring(text.IndexOf(':') + 2), NumberStyles.AllowThousands);
-            // OK: the TCP flow's bytes only (port 2, 200-byte frames). Cancel: the rule stays
-            // "don't care" on both ports in packets, so every frame counts.
-            int i = ok ? 0 : 1;
             Assert.InRange(value, before[i], after[i]);
-            Assert.True(before[i] > 0);
-            if (ok)
+            Assert.True(before[1] > 0);
+            if (i == 0)
             {
                 Assert.Equal(0UL, value % 200);
             }
