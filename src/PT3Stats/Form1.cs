@@ -773,13 +773,13 @@ namespace PT3Stats {
 			((PT3I2CStatsProvider)sp).showDebug = Convert.ToByte(checkBox5.Checked);
 		}
 		/// <summary>
-		/// This runs on the worker thread. Device 0 of the enumerator is always the one flashed,
+		/// This runs on the worker thread. The tap selected in devicesList (the one online) is flashed,
 		/// and it stays locked for the whole flash. The local devFlasher hides the field of the
 		/// same name, so the field is never touched here.
 		/// </summary>
 		unsafe void fwUpdateWorker_DoWork(object sender, DoWorkEventArgs e) {
 			// This code is executed in a background thread, be carefull as it's async
-			PT3Device* currDev = Module1.PT3CtrlDevEnumGetDevice(devEnumerator, 0);
+			PT3Device* currDev = Module1.PT3CtrlDevEnumGetDevice(devEnumerator, devicesList.SelectedIndex);
 			PT3Device.PT3DevLock(currDev);
 			PT3Flasher* flasher = (PT3Flasher*)Module1.@new((uint)sizeof(PT3Flasher));
 			PT3Flasher* devFlasher;

@@ -1,7 +1,11 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Reflection;
 using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using PT3Stats;
 using Xunit;
 
 public unsafe class FirmwareTests
@@ -41,16 +45,44 @@ public unsafe class FirmwareTests
 
     static string FlashFile => Path.Combine(Tap.StateFolder, "PT3SIM0001", "flash.bin");
 
+    static object Field(Form1 form, string name)
+    {
+        return typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+    }
+
+    static void Pump(Func<bool> until)
+    {
+        DateTime end = DateTime.Now.AddSeconds(10);
+        while (DateTime.Now < end && !until())
+        {
+            Application.DoEvents();
+            Thread.Sleep(10);
+        }
+    }
+
+    // Two taps (PT3DEV_COUNT, tests.runsettings), the second selected: Update flashes it alone.
     [Fact]
-    public void AnImageForTheTapIsWrittenWholeIntoItsFlash()
+    public void AnImageForTheSelectedTapIsWrittenWholeIntoItsFlash()
     {
         PT3Device* dev = Tap.Open();
         byte[] image = Image(Module1.PT3DeviceTypeGetId(Module1.PT3DeviceGetType(dev)), 10000);
         string file = Path.Combine(Tap.StateFolder, "fw.bin");
         File.WriteAllBytes(file, image);
+        using (Form1 form = new Form1())
+        {
+            form.Show();
+            ComboBox devices = (ComboBox)Field(form, "devicesList");
+            Pump(() => devices.Items.Count == 2 && (int)Field(form, "isOnline") == 1);
+            devices.SelectedIndex = 1;
+            Assert.Equal(1, (int)Field(form, "isOnline"));
+            ((TabControl)Field(form, "tabControl1")).SelectedTab = (TabPage)Field(form, "tabPage5");
+            ((TextBox)Field(form, "textBox2")).Text = file;
+            ((Button)Field(form, "button6")).PerformClick();
+            Pump(() => ((ProgressBar)Field(form, "fwFlashProgress")).Value == 100);
+        }
 
-        Assert.Equal(0, Flash(dev, file, 0));
-        Assert.Equal(image, File.ReadAllBytes(FlashFile));
+        Assert.Equal(image, File.ReadAllBytes(Path.Combine(Tap.StateFolder, "PT3SIM0002", "flash.bin")));
+        Assert.False(File.Exists(FlashFile));
     }
 
     [Theory]
