@@ -1644,11 +1644,12 @@ internal partial class Module1 {
                             *__pexit_list_size = size + increment;
                         }
                         catch (OutOfMemoryException) {
-                            // On OutOfMemoryException the growth is retried with a smaller block.
+                            // On OutOfMemoryException the growth is retried with a smaller block: two
+                            // more entries, eight bytes.
                             IntPtr newBlock = Marshal.ReAllocHGlobal(new IntPtr((void*)begin), new IntPtr((int)*__pexit_list_size * 4 + 8));
                             end = (delegate*<void>*)((nint)newBlock.ToPointer() - (nint)begin + (nint)end);
                             begin = (delegate*<void>*)newBlock.ToPointer();
-                            *__pexit_list_size = *__pexit_list_size + 4U;
+                            *__pexit_list_size = *__pexit_list_size + 2U;
                         }
                     }
                     *(int*)end = (int)func;

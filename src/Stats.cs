@@ -154,9 +154,8 @@ public class PT3Stat
             hwDropped = 0;
         }
 
-        // bwPercent is a rate, not a running total, so it takes the other sample's value instead
-        // of a difference.
-        bwPercent = s.bwPercent;
+        // bwPercent is a rate, not a running total, so it keeps this (newer) sample's value
+        // instead of a difference.
     }
 }
 /// <summary>
@@ -237,6 +236,8 @@ public class PT3StatisticsV1
             this.ports[pIdx].CopyFrom(s.ports[pIdx]);
         }
         this.droppedCount = s.droppedCount;
+        this.linkUp = s.linkUp;
+        this.linkDown = s.linkDown;
         this.status = s.status;
         this.features = s.features;
     }

@@ -33,8 +33,8 @@ public class StatsObjectPhyRegs : StatsObject
 
 	public virtual void Update(PT3Statistics stats)
 	{
-		// Readings of any other version are dropped without notice.
-		if(stats.version == 1)
+		// Readings of any other version, and all readings while paused, are dropped without notice.
+		if(stats.version == 1 && paused == 0)
 		{
 			if(display.InvokeRequired)
 			{

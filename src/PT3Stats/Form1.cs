@@ -805,14 +805,19 @@ namespace PT3Stats {
 			Module1.delete(devFlasher);
 		}
 		/// <summary>
-		/// Codes -1, -2 and -3 get a message. Any other value, success included, closes silently
-		/// after the progress bar fills. SetFlash(0) restarts polling.
+		/// Codes -1, -2 and -3, and an exception thrown by the worker, get a message. Any other
+		/// value, success included, closes silently after the progress bar fills. SetFlash(0)
+		/// restarts polling.
 		/// </summary>
 		void fwUpdateWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
 			// This code is executed in the GUI thread when the background worker completes
 			fwFlashProgress.Style = ProgressBarStyle.Continuous;
 			fwFlashProgress.Value = 100;
 			SetFlash(0);
+			if(e.Error != null) {
+				MessageBox.Show(e.Error.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
 			switch((int)e.Result)
 			{
 				case -2:

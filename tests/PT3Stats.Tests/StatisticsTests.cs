@@ -1,7 +1,9 @@
 using System;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using PT3Stats;
 using CT = StatsObjectCounter.CounterType;
 
 public class StatisticsTests
@@ -49,6 +51,33 @@ public class StatisticsTests
         Assert.Equal(50f, crc1.Value);
         Assert.Equal(17.12f, avBw1.Value, 3);
         Assert.Equal(3.36f, bw2.Value, 3);
+    }
+
+    // Show PHY registers fills the Debug box from the tap each second; while paused it is left as it is.
+    [Fact]
+    public unsafe void PhyRegistersShowFromTheTapButHoldWhilePaused()
+    {
+        Tap.Open();
+        using (Form1 form = new Form1())
+        {
+            form.Show();
+            Func<string, object> field = name => typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            Label regs = (Label)field("regsDisplay");
+            Action<double> pump = seconds =>
+            {
+                for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(10))
+                    Application.DoEvents();
+            };
+            pump(2.5);
+            Assert.StartsWith("Port A: 0000 0000 0000 0000 0000", regs.Text);
+            ((Button)field("button4")).PerformClick();
+            ((CheckBox)field("checkBox5")).Checked = true;
+            pump(2.5);
+            Assert.StartsWith("Port A: 0000 0000 0000 0000 0000", regs.Text);
+            ((Button)field("button4")).PerformClick();
+            pump(2.5);
+            Assert.StartsWith("Port A: 1140 796D 0141 0DD1 01E1", regs.Text);
+        }
     }
 
     static PT3Statistics Sample(ulong date, ulong valid, ulong crc, float bw = 0)
