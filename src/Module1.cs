@@ -372,7 +372,7 @@ internal partial class Module1 {
     /// 1020, and the running CRC at offset 1024.
     /// </summary>
     internal static unsafe CRC32Generator* CRC32GeneratorCtor(CRC32Generator* c) {
-        adz(c);
+        CRC32FillTable(c);
         return c;
     }
     /// <summary>

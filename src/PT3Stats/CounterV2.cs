@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 namespace PT3Stats
 {
 	/// <summary>
-	/// One V2 counter's rule, as CounterV2Editor allocates it (92 bytes; layout in
-	/// stubs/pt3dev/pt3dev.h). Tri-states hold a CheckState: 0 must not, 1 must, 2 don't care.
+	/// One V2 counter's rule (92 bytes; layout in stubs/pt3dev/pt3dev.h). Tri-states hold a
+	/// CheckState: 0 must not, 1 must, 2 don't care.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 92)]
 	public unsafe struct CounterV2

@@ -16,7 +16,7 @@ namespace PT3Stats
 		/// <summary>
 		/// The 16 counters' rules, which the provider hands to the tap with each version 2 read.
 		/// </summary>
-		internal static unsafe CounterV2* rules = (CounterV2*)Module1.@new(16u * 92u);
+		internal static unsafe CounterV2* rules = (CounterV2*)Module1.@new(16u * (uint)sizeof(CounterV2));
 
 		protected byte paused;
 		protected byte doReset;
@@ -25,7 +25,7 @@ namespace PT3Stats
 		unsafe public CounterV2Control(int index)
 		{
 			this.index = index;
-			Module1.adv(rules + index);
+			Module1.CounterV2Ctor(rules + index);
 			this.valueLabel = new Label();
 			this.editButton = new Button();
 			this.valueLabel.Text = "Counter " + (index + 1) + ": -";

@@ -98,7 +98,7 @@ namespace PT3Stats
             this.ipv4CB.Text = "IPv4";
             this.ipv4CB.ThreeState = true;
             this.ipv4CB.UseVisualStyleBackColor = true;
-            this.ipv4CB.CheckStateChanged += new System.EventHandler(this.cb_CheckedChanged);
+            this.ipv4CB.CheckStateChanged += new System.EventHandler(this.cb_CheckStateChanged);
             // 
             // ipv6CB
             // 
@@ -110,7 +110,7 @@ namespace PT3Stats
             this.ipv6CB.Text = "IPv6";
             this.ipv6CB.ThreeState = true;
             this.ipv6CB.UseVisualStyleBackColor = true;
-            this.ipv6CB.CheckStateChanged += new System.EventHandler(this.cb_CheckedChanged);
+            this.ipv6CB.CheckStateChanged += new System.EventHandler(this.cb_CheckStateChanged);
             // 
             // bcastCB
             // 
@@ -122,7 +122,7 @@ namespace PT3Stats
             this.bcastCB.Text = "Broadcast";
             this.bcastCB.ThreeState = true;
             this.bcastCB.UseVisualStyleBackColor = true;
-            this.bcastCB.CheckStateChanged += new System.EventHandler(this.cb_CheckedChanged);
+            this.bcastCB.CheckStateChanged += new System.EventHandler(this.cb_CheckStateChanged);
             // 
             // ucastCB
             // 
@@ -134,7 +134,7 @@ namespace PT3Stats
             this.ucastCB.Text = "Unicast";
             this.ucastCB.ThreeState = true;
             this.ucastCB.UseVisualStyleBackColor = true;
-            this.ucastCB.CheckStateChanged += new System.EventHandler(this.cb_CheckedChanged);
+            this.ucastCB.CheckStateChanged += new System.EventHandler(this.cb_CheckStateChanged);
             // 
             // mcastCB
             // 
@@ -146,7 +146,7 @@ namespace PT3Stats
             this.mcastCB.Text = "Multicast";
             this.mcastCB.ThreeState = true;
             this.mcastCB.UseVisualStyleBackColor = true;
-            this.mcastCB.CheckStateChanged += new System.EventHandler(this.cb_CheckedChanged);
+            this.mcastCB.CheckStateChanged += new System.EventHandler(this.cb_CheckStateChanged);
             // 
             // icmpCB
             // 
@@ -158,7 +158,7 @@ namespace PT3Stats
             this.icmpCB.Text = "ICMP";
             this.icmpCB.ThreeState = true;
             this.icmpCB.UseVisualStyleBackColor = true;
-            this.icmpCB.CheckStateChanged += new System.EventHandler(this.cb_CheckedChanged);
+            this.icmpCB.CheckStateChanged += new System.EventHandler(this.cb_CheckStateChanged);
             // 
             // udpCB
             // 
@@ -170,7 +170,7 @@ namespace PT3Stats
             this.udpCB.Text = "UDP";
             this.udpCB.ThreeState = true;
             this.udpCB.UseVisualStyleBackColor = true;
-            this.udpCB.CheckStateChanged += new System.EventHandler(this.cb_CheckedChanged);
+            this.udpCB.CheckStateChanged += new System.EventHandler(this.cb_CheckStateChanged);
             // 
             // tcpCB
             // 
@@ -182,7 +182,7 @@ namespace PT3Stats
             this.tcpCB.Text = "TCP";
             this.tcpCB.ThreeState = true;
             this.tcpCB.UseVisualStyleBackColor = true;
-            this.tcpCB.CheckStateChanged += new System.EventHandler(this.cb_CheckedChanged);
+            this.tcpCB.CheckStateChanged += new System.EventHandler(this.cb_CheckStateChanged);
             // 
             // crcCB
             // 
@@ -194,7 +194,7 @@ namespace PT3Stats
             this.crcCB.Text = "CRC ok";
             this.crcCB.ThreeState = true;
             this.crcCB.UseVisualStyleBackColor = true;
-            this.crcCB.CheckStateChanged += new System.EventHandler(this.cb_CheckedChanged);
+            this.crcCB.CheckStateChanged += new System.EventHandler(this.cb_CheckStateChanged);
             // 
             // sizeCBox
             // 

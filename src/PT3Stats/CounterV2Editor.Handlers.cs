@@ -14,7 +14,7 @@ namespace PT3Stats
             Close();
         }
         /* Event handler for tri-state checkbox */
-        private void cb_CheckedChanged(object sender, EventArgs e)
+        private void cb_CheckStateChanged(object sender, EventArgs e)
         {
             CheckBox cb = (CheckBox)sender;
 

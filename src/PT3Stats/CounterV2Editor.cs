@@ -10,8 +10,8 @@ namespace PT3Stats
         public static sbyte masking_char = (sbyte)'*';
 
         /// <summary>
-        /// Owns a native counter config from Module1.@new; it is released only through arm() when
-        /// the form is disposed.
+        /// Owns a native counter config from Module1.@new; it is released only through
+        /// ReleaseResources() when the form is disposed.
         /// </summary>
         unsafe public CounterV2Editor()
         {
@@ -21,12 +21,12 @@ namespace PT3Stats
                 TopMost = true;
 
                 /* Allocate and initialize a native << counter config >> structure. */
-                CounterV2* mem = (CounterV2*)Module1.@new(92u);
+                CounterV2* mem = (CounterV2*)Module1.@new((uint)sizeof(CounterV2));
                 try
                 {
-                    // If adv throws, conf was never assigned, so the raw block is deleted here to
-                    // avoid leaking it.
-                    this.conf = (mem != null) ? Module1.adv(mem) : null;
+                    // If CounterV2Ctor throws, conf was never assigned, so the raw block is deleted
+                    // here to avoid leaking it.
+                    this.conf = (mem != null) ? Module1.CounterV2Ctor(mem) : null;
                 }
                 catch
                 {
@@ -42,9 +42,9 @@ namespace PT3Stats
         }
         /// <summary>
         /// Tri-states keep their CheckState (Unchecked must not, Checked must, Indeterminate don't
-        /// care). An address is taken only from the box cb_CheckedChanged leaves editable; a text
-        /// that does not parse leaves the address empty, which matches any, and a size that does
-        /// not parse is 0.
+        /// care). An address is taken only from the box cb_CheckStateChanged leaves editable; a
+        /// text that does not parse leaves the address empty, which matches any, and a size that
+        /// does not parse is 0.
         /// </summary>
         unsafe void updateConfig()
         {
@@ -120,12 +120,11 @@ namespace PT3Stats
                 modeCBox.SelectedIndex = value.bytes;
             }
         }
-        unsafe void arm()
+        unsafe void ReleaseResources()
         {
             if (components != null)
                 components.Dispose();
-            // conf may be null when allocation returned null; this code does not guard that case
-            // itself.
+            // conf is null only if @new failed, and delete (free) accepts null.
             Module1.delete(conf);
         }
         protected override void Dispose(bool disposing)
@@ -134,7 +133,7 @@ namespace PT3Stats
             {
                 try
                 {
-                    arm();
+                    ReleaseResources();
                 }
                 finally
                 {
