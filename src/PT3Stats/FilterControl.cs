@@ -111,11 +111,11 @@ namespace PT3Stats
 			{
 				e.Handled = true;
 			}
-			else if ((e.KeyChar >= 48 && e.KeyChar <= 57) || (e.KeyChar >= 65 && e.KeyChar <= 70) || e.KeyChar >= 97 && e.KeyChar <= 102)
+			else if ((e.KeyChar >= '0' && e.KeyChar <= '9') || (e.KeyChar >= 'A' && e.KeyChar <= 'F') || e.KeyChar >= 'a' && e.KeyChar <= 'f')
 			{
 				// A caret on the separator is moved onto the first digit of the next byte before
 				// the character is written.
-				if (sel - sel / 3 * 3 == 2)
+				if (sel % 3 == 2)
 				{
 					sel += 1;
 				}
@@ -128,7 +128,7 @@ namespace PT3Stats
 				tb.Text = sb.ToString();
 				// After the second digit the caret skips the separator, so typing "ab" at position
 				// 0 leaves it at 3.
-				if (sel - arrayIndex * 3 == 1)
+				if (sel % 3 == 1)
 				{
 					tb.SelectionStart = sel + 2;
 				}
@@ -164,44 +164,42 @@ namespace PT3Stats
 					e.SuppressKeyPress = true;
 					return;
 				}
-				int lower = sel / 3;
-				int gap = lower * 3;
-				int cur = sel - gap;
+				int byteIndex = sel / 3;
+				int byteStart = byteIndex * 3;
+				int offset = sel - byteStart;
 				// Whichever character of the pair the caret is on, both digits become '*'; on the
 				// separator the next byte is cleared.
-				if (cur == 0)
+				if (offset == 0)
 				{
 					sb[sel] = '*';
 					sb[sel + 1] = '*';
 				}
-				else if (cur == 1)
+				else if (offset == 1)
 				{
 					sb[sel - 1] = '*';
 					sb[sel] = '*';
 				}
-				else if (cur == 2)
+				else if (offset == 2)
 				{
 					sb[sel + 1] = '*';
 					sb[sel + 2] = '*';
-					lower += 1;
+					byteIndex += 1;
 				}
-				mask = mask & ~(1u<<lower);
-				int d = Length * 3 - 1;
-				int ii;
+				mask = mask & ~(1u<<byteIndex);
+				int end = Length * 3 - 1;
+				int caret;
 				// The caret moves to the start of the next byte, clamped to the end of the text
 				// for the last byte.
-				if (gap + 3 >= d)
+				if (byteStart + 3 >= end)
 				{
-					ii = d;
+					caret = end;
 				}
 				else
 				{
-					ii = (int) (gap + 3);
+					caret = byteStart + 3;
 				}
-				int ia = ii;
-				sel = ia;
 				tb.Text = sb.ToString();
-				tb.SelectionStart = ia;
+				tb.SelectionStart = caret;
 				saveHex();
 				ClearBox.Text = getAsText();
 				RaiseFilterChanged();
@@ -216,39 +214,38 @@ namespace PT3Stats
 				}
 				// On a byte boundary Backspace clears the previous byte, which starts three
 				// characters back.
-				int cur = sel - sel / 3 * 3;
-				if (cur == 0)
+				int offset = sel % 3;
+				if (offset == 0)
 				{
 					sb[sel - 3] = '*';
 					sb[sel - 2] = '*';
 				}
-				else if (cur == 1)
+				else if (offset == 1)
 				{
 					sb[sel - 1] = '*';
 					sb[sel] = '*';
 				}
-				else if (cur == 2)
+				else if (offset == 2)
 				{
 					sb[sel - 1] = '*';
 					sb[sel - 2] = '*';
 				}
-				int lower = sel - 1;
-				mask = mask & ~(1u<<(lower / 3));
+				int prev = sel - 1;
+				mask = mask & ~(1u<<(prev / 3));
 				// The caret returns to the start of the cleared byte, never below zero.
-				int gap = lower / 3 * 3;
+				int byteStart = prev / 3 * 3;
 
-				int ii;
-				if (gap <= 0)
+				int caret;
+				if (byteStart <= 0)
 				{
-					ii = 0;
+					caret = 0;
 				}
 				else
 				{
-					ii = (int) gap;
+					caret = byteStart;
 				}
-				int id = ii;
 				tb.Text = sb.ToString();
-				tb.SelectionStart = id;
+				tb.SelectionStart = caret;
 				saveHex();
 				ClearBox.Text = getAsText();
 				RaiseFilterChanged();
@@ -329,13 +326,13 @@ namespace PT3Stats
 			{
 				StringBuilder retVal = new StringBuilder("");
 
-				int ptr = 0;
-				if (ptr < Length)
+				int i = 0;
+				if (i < Length)
 				{
 					do
 					{
-						byte b = data[ptr];
-						if ((mask & 1u << ptr) != 0u)
+						byte b = data[i];
+						if ((mask & 1u << i) != 0u)
 						{
 							// Set bytes that are not printable show as '.', so the text view never
 							// holds control characters.
@@ -352,8 +349,8 @@ namespace PT3Stats
 						{
 							retVal.Append('*');
 						}
-						ptr += 1;
-					} while(ptr < Length);
+						i += 1;
+					} while(i < Length);
 				}
 
 				return retVal.ToString();
@@ -368,17 +365,17 @@ namespace PT3Stats
 			unsafe
 			{
 				StringBuilder retVal = new StringBuilder("");
-				for (int ptr = 0; ptr < Length; ptr++)
+				for (int i = 0; i < Length; i++)
 				{
-					if ((mask & 1u << ptr) != 0u)
+					if ((mask & 1u << i) != 0u)
 					{
-						retVal.Append(data[ptr].ToString("x2"));
+						retVal.Append(data[i].ToString("x2"));
 					}
 					else
 					{
 						retVal.Append("**");
 					}
-					if (ptr < Length - 1)
+					if (i < Length - 1)
 					{
 						retVal.Append(' ');
 					}
@@ -416,32 +413,32 @@ namespace PT3Stats
 		
 		private void saveHex()
 		{
-			int ptr = 0;
-			if (ptr < HexBox.Text.Length)
+			int pos = 0;
+			if (pos < HexBox.Text.Length)
 			{
 				do
 				{
-					UInt32 localres;
+					UInt32 value;
 					// A pair that is not valid hex, such as "**", stores 0; its mask bit already
 					// marks it as a wildcard.
-					if (UInt32.TryParse(HexBox.Text.Substring(ptr, 2), System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.CurrentCulture, out localres) == true)
+					if (UInt32.TryParse(HexBox.Text.Substring(pos, 2), System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.CurrentCulture, out value))
 					{
-						int index = ptr / 3;
+						int index = pos / 3;
 						unsafe
 						{
-							data[index] = (byte) localres;
+							data[index] = (byte) value;
 						}
 					}
 					else
 					{
-						int index = ptr / 3;
+						int index = pos / 3;
 						unsafe
 						{
 							data[index] = 0;
 						}
 					}
-					ptr += 3;
-				} while(ptr < HexBox.Text.Length);
+					pos += 3;
+				} while(pos < HexBox.Text.Length);
 			}
 		}
 		
