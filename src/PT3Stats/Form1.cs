@@ -327,9 +327,8 @@ namespace PT3Stats {
 		/// components is null when the designer created no container.
 		/// </summary>
 		void disposeComponents() {
-			IContainer c = components;
-			if(c != null) {
-				c.Dispose();
+			if(components != null) {
+				components.Dispose();
 			}
 		}
 		/// <summary>
@@ -574,20 +573,20 @@ namespace PT3Stats {
 			textBox1.Clear();
 		}
 		/// <summary>
-		/// The threshold values and their enable flags must stay in the same order: jamDown (box
-		/// 1), jamUp (box 3), bwDown (box 2), bwUp (box 4). The checkbox numbers do not follow that
-		/// order, so both calls map them explicitly.
+		/// The threshold values and their enable flags must stay in the same order: RX bandwidth
+		/// (box 1), TX bandwidth (box 3), RX CRC errors (box 2), TX CRC errors (box 4). The
+		/// checkbox numbers do not follow that order, so both calls map them explicitly.
 		/// </summary>
 		void LogThrChanged(object sender, EventArgs e) {
 			numericUpDown1.Enabled = checkBox1.Checked;
 			numericUpDown2.Enabled = checkBox2.Checked;
 			numericUpDown3.Enabled = checkBox3.Checked;
 			numericUpDown4.Enabled = checkBox4.Checked;
-			double jamDown = System.Decimal.ToDouble(numericUpDown1.Value);
-			double jamUp = System.Decimal.ToDouble(numericUpDown3.Value);
-			double bwDown = System.Decimal.ToDouble(numericUpDown2.Value);
-			double bwUp = System.Decimal.ToDouble(numericUpDown4.Value);
-			soLog1.setThresholds(jamDown, jamUp, bwDown, bwUp);
+			double rxBW = System.Decimal.ToDouble(numericUpDown1.Value);
+			double txBW = System.Decimal.ToDouble(numericUpDown3.Value);
+			double rxCRC = System.Decimal.ToDouble(numericUpDown2.Value);
+			double txCRC = System.Decimal.ToDouble(numericUpDown4.Value);
+			soLog1.setThresholds(rxBW, txBW, rxCRC, txCRC);
 			soLog1.setThresholdsEnable(Convert.ToByte(checkBox1.Checked), Convert.ToByte(checkBox3.Checked), Convert.ToByte(checkBox2.Checked), Convert.ToByte(checkBox4.Checked));
 		}
 		/// <summary>
@@ -619,15 +618,15 @@ namespace PT3Stats {
 		void counters_ClearRX_Click(object sender, EventArgs e) {
 			this.soMeterBw1.Reset();
 			this.soMeterCRC1.Reset();
-			foreach(StatsObjectCounter i in totalCountersRX) {
-				i.Zero();
+			foreach(StatsObjectCounter counter in totalCountersRX) {
+				counter.Zero();
 			}
 		}
 		void counters_ClearTX_Click(object sender, EventArgs e) {
 			this.soMeterBw2.Reset();
 			this.soMeterCRC2.Reset();
-			foreach(StatsObjectCounter i in totalCountersTX) {
-				i.Zero();
+			foreach(StatsObjectCounter counter in totalCountersTX) {
+				counter.Zero();
 			}
 		}
 		void button3_Click(object sender, EventArgs e) {
@@ -673,7 +672,7 @@ namespace PT3Stats {
 		/// Both parts must be non-zero, so 1.0 or 0.5 counts as unsupported.
 		/// </summary>
 		unsafe bool isVersionSupported(PT3Version.PTVersions* v) {
-			return (v->appMajor != 0 && v->appMinor != 0) ? true : false;
+			return v->appMajor != 0 && v->appMinor != 0;
 		}
 		/// <summary>
 		/// The tab strip is rebuilt from scratch, and tabs appear in the order they are added. tabs
@@ -797,7 +796,7 @@ namespace PT3Stats {
 				}
 			}
 			Module1.PT3FlasherSetDevice(devFlasher, currDev);
-			int bForce = (forceUpdateCheckbox.Checked == true) ? 1 : 0;
+			int bForce = forceUpdateCheckbox.Checked ? 1 : 0;
 			int result = PT3Flasher.PT3FlashFirmware(devFlasher, textBox2.Text, bForce, fwUpdateWorker);
 			PT3Device.PT3DevUnlock(currDev);
 			// The return code goes back through e.Result to RunWorkerCompleted on the GUI thread.
@@ -916,8 +915,9 @@ namespace PT3Stats {
 		}
 		/// <summary>
 		/// Span mode sets UWCONFIG. UANYMIXCONFIG is set exactly when loopback is unchecked, so it
-		/// is rewritten on every span toggle too. All media and pause/master options follow the
-		/// span state, and port A is labelled "Inline" when span is off.
+		/// is rewritten on every span toggle too. Port B's media boxes and both ports'
+		/// pause/master boxes follow the span state, and port A is labelled "Inline" when span is
+		/// off.
 		/// </summary>
 		unsafe void spanModeCheckbox_CheckedChanged(object sender, EventArgs e) {
 			if(updatingFeatsCheckboxes == 0) {
@@ -937,8 +937,8 @@ namespace PT3Stats {
 			}
 		}
 		/// <summary>
-		/// All media and pause/master options follow the span state, and port A is labelled
-		/// "Inline" when span is off; also used when the boxes are set from the tap.
+		/// Port B's media boxes and both ports' pause/master boxes follow the span state, and port
+		/// A is labelled "Inline" when span is off; also used when the boxes are set from the tap.
 		/// </summary>
 		void spanModeCheckbox_updateMedia() {
 			media_1000fd_1.Enabled = spanModeCheckbox.Checked;
@@ -1009,9 +1009,9 @@ namespace PT3Stats {
 		/// </summary>
 		void fileType_SelectedIndexChanged(object sender, EventArgs e) {
 			if(String.Compare(diskDumpFile.Text, "") != 0) {
-				int fs = diskDumpFile.Text.LastIndexOf('.');
-				if(fs > 0) {
-					string filename = diskDumpFile.Text.Substring(0, fs);
+				int dot = diskDumpFile.Text.LastIndexOf('.');
+				if(dot > 0) {
+					string filename = diskDumpFile.Text.Substring(0, dot);
 					string extension;
 					switch(fileType.SelectedIndex) {
 						case 0:
