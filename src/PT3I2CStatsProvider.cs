@@ -8,8 +8,8 @@ public class PT3I2CStatsProvider : StatsProvider
 {
     public byte showDebug;
 
-    unsafe private PT3Version *dev;
-    unsafe private PT3Features *devF;
+    unsafe private PT3Version *devVersion;
+    unsafe private PT3Features *devFeatures;
 
     public PT3I2CStatsProvider()
     {
@@ -19,10 +19,10 @@ public class PT3I2CStatsProvider : StatsProvider
     /// <summary>
     /// Only stores the pointers; nothing is read or checked here.
     /// </summary>
-    unsafe public void setStatsDevice(PT3Version *dev, PT3Features *devF)
+    unsafe public void setStatsDevice(PT3Version *devVersion, PT3Features *devFeatures)
     {
-        this.dev = dev;
-        this.devF = devF;
+        this.devVersion = devVersion;
+        this.devFeatures = devFeatures;
     }
 
     /// <summary>
@@ -32,12 +32,12 @@ public class PT3I2CStatsProvider : StatsProvider
     /// </summary>
     unsafe public override void Update()
     {
-        if (dev == null)
+        if (devVersion == null)
         {
             return;
         }
         byte* block = stackalloc byte[272];
-        if (Module1.PT3DeviceTransfer(dev->device, 0UL, null, 0, block, 272) != 0)
+        if (Module1.PT3DeviceTransfer(devVersion->device, 0UL, null, 0, block, 272) != 0)
         {
             return;
         }
@@ -48,7 +48,7 @@ public class PT3I2CStatsProvider : StatsProvider
         s.linkUp = *(ulong*)(block + 16);
         s.linkDown = *(ulong*)(block + 24);
         uint features;
-        Module1.PT3FeaturesGetEnabled(devF, &features);
+        Module1.PT3FeaturesGetEnabled(devFeatures, &features);
         s.features = features;
         s.status = *(block + 36);
         for (int i = 0; i < PT3StatisticsV1.POEMeasuresCount; i++)
@@ -81,14 +81,14 @@ public class PT3I2CStatsProvider : StatsProvider
         // Taps with the V2 capability also count by the CounterV2Control rules: a version 2
         // sample for the displays only.
         uint caps;
-        Module1.PT3FeaturesGetCapabilities(devF, &caps);
+        Module1.PT3FeaturesGetCapabilities(devFeatures, &caps);
         if ((caps & 1u) != 0)
         {
             ulong* values = stackalloc ulong[17];
             PT3Version.CounterV2Native counters;
             counters.counters = values;
             counters.rules = PT3Stats.CounterV2Control.rules;
-            if (Module1.PT3VersionGetCounters(dev, counters) == 0)
+            if (Module1.PT3VersionGetCounters(devVersion, counters) == 0)
             {
                 stats.version = 2;
                 for (int i = 0; i < 16; i++)

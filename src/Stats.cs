@@ -293,7 +293,7 @@ public class PT3StatisticsV2
 
         for (int i = 0; i < 16; i ++)
         {
-            counters[i] = (UInt64)s.counters[i];
+            counters[i] = s.counters[i];
         }
         this.droppedCount = s.droppedCount;
     }

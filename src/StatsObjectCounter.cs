@@ -94,8 +94,8 @@ public class StatsObjectCounter : StatsObject
     /// </summary>
     public virtual void Update(PT3Statistics stats)
     {
-        // The label shows "-" for an unknown version, a zero-length interval, or a type with no
-        // case below.
+        // The label shows "-" for a zero-length interval, an interval with no frames, or a type
+        // with no case below; a version other than 1 leaves the label as it is.
         string str = "-";
 
         if (stats.version == 1)
@@ -220,70 +220,70 @@ public class StatsObjectCounter : StatsObject
 
             // The delta is worked out on a copy, so the incoming snapshot and lastStats stay as
             // they are for the baseline steps that follow.
-            PT3StatisticsV1 dtats = new PT3StatisticsV1(stat);
-            dtats.Substract(lastStats);
+            PT3StatisticsV1 delta = new PT3StatisticsV1(stat);
+            delta.Substract(lastStats);
 
                 switch (type)
                 {
                     case CounterType.lessThan64Total:
                         {
-                            UInt64 n = dtats.ports[port - 1].lessThan64;
+                            UInt64 n = delta.ports[port - 1].lessThan64;
                             str = n.ToString("#,0");
                         }
                         break;
 
                     case CounterType.betwen64And1518Total:
                         {
-                            UInt64 n = dtats.ports[port - 1].betwen64And1518;
+                            UInt64 n = delta.ports[port - 1].betwen64And1518;
                             str = n.ToString("#,0");
                         }
                         break;
 
                     case CounterType.moreThan1518Total:
                         {
-                            UInt64 n = dtats.ports[port - 1].moreThan1518;
+                            UInt64 n = delta.ports[port - 1].moreThan1518;
                             str = n.ToString("#,0");
                         }
                         break;
 
                     case CounterType.collisionTotal:
                         {
-                            UInt64 n = dtats.ports[port - 1].collision;
+                            UInt64 n = delta.ports[port - 1].collision;
                             str = n.ToString("#,0");
                         }
                         break;
 
                     case CounterType.crcErrorTotal:
                         {
-                            UInt64 n = dtats.ports[port - 1].crcError;
+                            UInt64 n = delta.ports[port - 1].crcError;
                             str = n.ToString("#,0");
                         }
                         break;
 
                     case CounterType.jabberTotal:
                         {
-                            UInt64 n = dtats.ports[port - 1].jabber;
+                            UInt64 n = delta.ports[port - 1].jabber;
                             str = n.ToString("#,0");
                         }
                         break;
 
                     case CounterType.bytesTotal:
                         {
-                            UInt64 n = dtats.ports[port - 1].bytes;
+                            UInt64 n = delta.ports[port - 1].bytes;
                             str = n.ToString("#,0");
                         }
                         break;
 
                     case CounterType.totalValidTotal:
                         {
-                            UInt64 n = dtats.ports[port - 1].totalValid;
+                            UInt64 n = delta.ports[port - 1].totalValid;
                             str = n.ToString("#,0");
                         }
                         break;
 
                     case CounterType.totalInvalidTotal:
                         {
-                            UInt64 n = dtats.ports[port - 1].totalInvalid;
+                            UInt64 n = delta.ports[port - 1].totalInvalid;
                             str = n.ToString("#,0");
                         }
                         break;
@@ -293,7 +293,7 @@ public class StatsObjectCounter : StatsObject
                         {
                             // The delta date is treated as milliseconds: 5,000 frames over 2,000
                             // ms gives 5,000 / 2.0 = 2,500 per second.
-                            UInt64 ticks = dtats.date;
+                            UInt64 ticks = delta.date;
 
                             // Two snapshots with the same date would divide by zero, so "-" is
                             // shown instead.
@@ -303,7 +303,7 @@ public class StatsObjectCounter : StatsObject
                             }
                             else
                             {
-                                double n = dtats.ports[port - 1].lessThan64 / (ticks / 1000.0);
+                                double n = delta.ports[port - 1].lessThan64 / (ticks / 1000.0);
 
                                 str = n.ToString("#,0");
                             }
@@ -312,7 +312,7 @@ public class StatsObjectCounter : StatsObject
 
                     case CounterType.betwen64And1518Rate:
                         {
-                            UInt64 ticks = dtats.date;
+                            UInt64 ticks = delta.date;
 
                             if (ticks == 0)
                             {
@@ -320,7 +320,7 @@ public class StatsObjectCounter : StatsObject
                             }
                             else
                             {
-                                double n = dtats.ports[port - 1].betwen64And1518 / (ticks / 1000.0);
+                                double n = delta.ports[port - 1].betwen64And1518 / (ticks / 1000.0);
 
                                 str = n.ToString("#,0");
                             }
@@ -329,7 +329,7 @@ public class StatsObjectCounter : StatsObject
 
                     case CounterType.moreThan1518Rate:
                         {
-                            UInt64 ticks = dtats.date;
+                            UInt64 ticks = delta.date;
 
                             if (ticks == 0)
                             {
@@ -337,7 +337,7 @@ public class StatsObjectCounter : StatsObject
                             }
                             else
                             {
-                                double n = dtats.ports[port - 1].moreThan1518 / (ticks / 1000.0);
+                                double n = delta.ports[port - 1].moreThan1518 / (ticks / 1000.0);
                                 str = n.ToString("#,0");
                             }
                         }
@@ -345,7 +345,7 @@ public class StatsObjectCounter : StatsObject
 
                     case CounterType.collisionRate:
                         {
-                            UInt64 ticks = dtats.date;
+                            UInt64 ticks = delta.date;
 
                             if (ticks == 0)
                             {
@@ -353,7 +353,7 @@ public class StatsObjectCounter : StatsObject
                             }
                             else
                             {
-                                double n = dtats.ports[port - 1].collision / (ticks / 1000.0);
+                                double n = delta.ports[port - 1].collision / (ticks / 1000.0);
                                 str = n.ToString("#,0");
                             }
                         }
@@ -361,7 +361,7 @@ public class StatsObjectCounter : StatsObject
 
                     case CounterType.crcErrorRate:
                         {
-                            UInt64 ticks = dtats.date;
+                            UInt64 ticks = delta.date;
 
                             if (ticks == 0)
                             {
@@ -369,7 +369,7 @@ public class StatsObjectCounter : StatsObject
                             }
                             else
                             {
-                                double n = dtats.ports[port - 1].crcError / (ticks / 1000.0);
+                                double n = delta.ports[port - 1].crcError / (ticks / 1000.0);
                                 str = n.ToString("#,0");
                             }
                         }
@@ -377,7 +377,7 @@ public class StatsObjectCounter : StatsObject
 
                     case CounterType.jabberRate:
                         {
-                            UInt64 ticks = dtats.date;
+                            UInt64 ticks = delta.date;
 
                             if (ticks == 0)
                             {
@@ -385,7 +385,7 @@ public class StatsObjectCounter : StatsObject
                             }
                             else
                             {
-                                double n = dtats.ports[port - 1].jabber / (ticks / 1000.0);
+                                double n = delta.ports[port - 1].jabber / (ticks / 1000.0);
                                 str = n.ToString("#,0");
                             }
                         }
@@ -393,7 +393,7 @@ public class StatsObjectCounter : StatsObject
 
                     case CounterType.bytesRate:
                         {
-                            UInt64 ticks = dtats.date;
+                            UInt64 ticks = delta.date;
 
                             if (ticks == 0)
                             {
@@ -401,7 +401,7 @@ public class StatsObjectCounter : StatsObject
                             }
                             else
                             {
-                                double n = dtats.ports[port - 1].bytes / (ticks / 1000.0);
+                                double n = delta.ports[port - 1].bytes / (ticks / 1000.0);
                                 str = n.ToString("#,0");
                             }
                         }
@@ -409,7 +409,7 @@ public class StatsObjectCounter : StatsObject
 
                     case CounterType.totalValidRate:
                         {
-                            UInt64 ticks = dtats.date;
+                            UInt64 ticks = delta.date;
 
                             if (ticks == 0)
                             {
@@ -417,7 +417,7 @@ public class StatsObjectCounter : StatsObject
                             }
                             else
                             {
-                                double n = dtats.ports[port - 1].totalValid / (ticks / 1000.0);
+                                double n = delta.ports[port - 1].totalValid / (ticks / 1000.0);
                                 str = n.ToString("#,0");
                             }
                         }
@@ -425,7 +425,7 @@ public class StatsObjectCounter : StatsObject
 
                     case CounterType.totalInvalidRate:
                         {
-                            UInt64 ticks = dtats.date;
+                            UInt64 ticks = delta.date;
 
                             if (ticks == 0)
                             {
@@ -433,7 +433,7 @@ public class StatsObjectCounter : StatsObject
                             }
                             else
                             {
-                                double n = dtats.ports[port - 1].totalInvalid / (ticks / 1000.0);
+                                double n = delta.ports[port - 1].totalInvalid / (ticks / 1000.0);
                                 str = n.ToString("#,0");
                             }
                         }
@@ -444,7 +444,7 @@ public class StatsObjectCounter : StatsObject
                         {
                             // Percentages are taken over valid plus invalid frames in the
                             // interval: 30 short frames out of 120 gives 25.
-                            PT3Stat portStats = dtats.ports[port-1];
+                            PT3Stat portStats = delta.ports[port-1];
 
                             // Both counts are cast to double before adding, so a large sum cannot
                             // wrap as an integer add could.
@@ -465,7 +465,7 @@ public class StatsObjectCounter : StatsObject
 
                     case CounterType.betwen64And1518Percent:
                         {
-                            PT3Stat portStats = dtats.ports[port-1];
+                            PT3Stat portStats = delta.ports[port-1];
 
                             double total = (double)portStats.totalInvalid + (double)portStats.totalValid;
 
@@ -482,7 +482,7 @@ public class StatsObjectCounter : StatsObject
 
                     case CounterType.moreThan1518Percent:
                         {
-                            PT3Stat portStats = dtats.ports[port-1];
+                            PT3Stat portStats = delta.ports[port-1];
 
                             double total = (double)portStats.totalInvalid + (double)portStats.totalValid;
 
@@ -499,7 +499,7 @@ public class StatsObjectCounter : StatsObject
 
                     case CounterType.collisionPercent:
                         {
-                            PT3Stat portStats = dtats.ports[port-1];
+                            PT3Stat portStats = delta.ports[port-1];
 
                             double total = (double)portStats.totalInvalid + (double)portStats.totalValid;
 
@@ -516,7 +516,7 @@ public class StatsObjectCounter : StatsObject
 
                     case CounterType.crcErrorPercent:
                         {
-                            PT3Stat portStats = dtats.ports[port-1];
+                            PT3Stat portStats = delta.ports[port-1];
 
                             double total = (double)portStats.totalInvalid + (double)portStats.totalValid;
 
@@ -533,7 +533,7 @@ public class StatsObjectCounter : StatsObject
 
                     case CounterType.jabberPercent:
                         {
-                            PT3Stat portStats = dtats.ports[port-1];
+                            PT3Stat portStats = delta.ports[port-1];
 
                             double total = (double)portStats.totalInvalid + (double)portStats.totalValid;
 
@@ -550,7 +550,7 @@ public class StatsObjectCounter : StatsObject
 
                     case CounterType.totalValidPercent:
                         {
-                            PT3Stat portStats = dtats.ports[port-1];
+                            PT3Stat portStats = delta.ports[port-1];
 
                             double valid = portStats.totalValid;
                             // totalInvalid is added to a double, so it is converted before the
@@ -570,7 +570,7 @@ public class StatsObjectCounter : StatsObject
 
                     case CounterType.totalInvalidPercent:
                         {
-                            PT3Stat portStats = dtats.ports[port-1];
+                            PT3Stat portStats = delta.ports[port-1];
 
                             double invalid = portStats.totalInvalid;
                             double total = portStats.totalValid + invalid;
@@ -589,9 +589,9 @@ public class StatsObjectCounter : StatsObject
 
                     case CounterType.bwPercent:
                         {
-                            // bwPercent goes through Substract like the other fields, so what is
-                            // shown depends on how Substract treats it.
-                            float bwp = dtats.ports[port - 1].bwPercent;
+                            // Substract keeps the newer sample's bwPercent, so this is the current
+                            // bandwidth.
+                            float bwp = delta.ports[port - 1].bwPercent;
                             str = bwp.ToString("0.##");
                         }
                         break;

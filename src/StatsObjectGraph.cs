@@ -49,7 +49,7 @@ public class StatsObjectGraph : StatsObject
 
         // Scale ratios are 1, 6, 60 and 360 samples per point, all sharing the same interval and
         // tick count. The index passed to setScale must be between 0 and 3.
-        this.scales[0] = new StatsObjectGraphScale(port, 1, 10000, 10);
+        this.scales[0] = new StatsObjectGraphScale(port, 1, (int)this.interval, (int)this.nTicks);
         this.scales[1] = new StatsObjectGraphScale(port, 6, (int)this.interval, (int)this.nTicks);
         this.scales[2] = new StatsObjectGraphScale(port, 60, (int)this.interval, (int)this.nTicks);
         this.scales[3] = new StatsObjectGraphScale(port, 360, (int)this.interval, (int)this.nTicks);
@@ -206,7 +206,7 @@ public class StatsObjectGraph : StatsObject
 
                 Double max = scales[selectedScale].dateHistory[scales[selectedScale].dateHistory.Count - 1];
                 Double min = scales[selectedScale].dateHistory[scales[selectedScale].dateHistory.Count - 1] - 
-                    scales[selectedScale].ratio * (double)scales[selectedScale].baseInterval * (double)scales[selectedScale].nTicks;
+                    scales[selectedScale].ratio * (double)scales[selectedScale].baseInterval * scales[selectedScale].nTicks;
 
                 chart.ChartAreas["ChartArea1"].AxisX.Maximum =  max;
                 chart.ChartAreas["ChartArea1"].AxisX.Minimum = min;

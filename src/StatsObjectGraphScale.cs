@@ -247,7 +247,7 @@ public class StatsObjectGraphScale: StatsObject
     /// </summary>
     private void AccumulateBW(PT3StatisticsV1 stats)
     {
-        accBW += ((double)stats.ports[port - 1].bwPercent / (double)(float)ratio);
+        accBW += stats.ports[port - 1].bwPercent / (double)ratio;
     }
 
     private void ResetAccumulatedBW()

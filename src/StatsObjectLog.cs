@@ -29,9 +29,9 @@ public class StatsObjectLog : StatsObject
 
     private StatsObjectLog() { }
 
-    public StatsObjectLog(System.Windows.Forms.TextBox gauge)
+    public StatsObjectLog(System.Windows.Forms.TextBox textbox)
     {
-        this.textbox = gauge;
+        this.textbox = textbox;
         this.rxBWThrEn = 0;
         this.txBWThrEn = 0;
         this.rxCRCThrEn = 0;

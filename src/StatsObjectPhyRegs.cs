@@ -10,7 +10,7 @@ public class StatsObjectPhyRegs : StatsObject
 	protected PhyRegsDisplay display;
 	protected Byte paused;
 	protected Byte doReset;
-	protected Byte doZero; // zero the counters
+	protected Byte doZero;
 
 	StatsObjectPhyRegs() { }
 
@@ -46,13 +46,7 @@ public class StatsObjectPhyRegs : StatsObject
 			}
 			else
 			{
-				// Local copy keeps the check and call on one reference.
-				var d = display;
-
-				if(d != null)
-				{
-					d.SetRegsValue(stats);
-				}
+				setValue(stats);
 			}
 		}
 	}
