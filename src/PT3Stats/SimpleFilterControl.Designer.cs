@@ -34,7 +34,7 @@ namespace PT3Stats
 		private ComboBox portModeCB;
 		internal SimpleFilter* filter;
 		private System.ComponentModel.Container components;
-		public static sbyte masking_char = 42;
+		public static sbyte masking_char = (sbyte)'*';
 
 		public void updateBoxes()
 		{
@@ -185,7 +185,7 @@ namespace PT3Stats
 			{
 				dstIp[i] = filter->dstIP[i];
 				srcIp[i] = filter->srcIP[i];
-				int shift = 28 + i - 16;
+				int shift = 12 + i;
 				if((filter->mask8[shift / 8] & (1 << (shift % 8))) != 0)
 				{
 					dstMask[i] = 0xFF;

@@ -1,7 +1,7 @@
 /*
- * Stand-in for the network tap and its driver library (a device: not rebuilt). It exports the
- * PT3* functions that the program imports as "pt3dev" (src/Module1.cs, src/PT3Device.cs) and
- * behaves as a plain two-port tap. Built with gcc into libpt3dev.so by src/PT3Stats.csproj.
+ * Stand-in for the network tap and its driver library. It exports the PT3* functions that the
+ * program imports as "pt3dev" (src/Module1.cs, src/PT3Device.cs) and behaves as a plain two-port
+ * tap. Built with gcc into libpt3dev.so by src/PT3Stats.csproj.
  *
  * Settings (environment):
  *   PT3DEV_COUNT    number of taps (default 1).

@@ -47,7 +47,8 @@ public class CounterV2Tests
         using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
         {
             provider.Register(control);
-            // The editor is modal: the timer sets TCP in bytes mode on it, then clicks OK or Cancel.
+            // The editor is modal: the timer sets TCP in bytes mode, or an IPv4 address, on it,
+            // then clicks OK or Cancel.
             timer.Interval = 50;
             timer.Tick += (s, e) =>
             {
