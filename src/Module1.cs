@@ -225,59 +225,59 @@ internal partial class Module1 {
     [return: MarshalAs(UnmanagedType.U1)]
     internal static extern unsafe bool CodecvtAlwaysNoconv(std.codecvt_base* p0);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufDtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void StreambufDtor(std.er* p0);
+    internal static extern unsafe void StreambufDtor(std.basic_streambuf* p0);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="IosDtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void IosDtor(std.fa* p0);
+    internal static extern unsafe void IosDtor(std.basic_ios* p0);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="IosSetstate", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void IosSetstate(std.fa* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
+    internal static extern unsafe void IosSetstate(std.basic_ios* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreamFlush", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void StreamFlush(std.ek* p0);
+    internal static extern unsafe void StreamFlush(std.basic_ostream* p0);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreamDtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void StreamDtor(std.ek* p0);
+    internal static extern unsafe void StreamDtor(std.basic_ostream* p0);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreamWrite", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.ek* StreamWrite(std.ek* p0, sbyte* p1, long p2);
+    internal static extern unsafe std.basic_ostream* StreamWrite(std.basic_ostream* p0, sbyte* p1, long p2);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreamSeek", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.ek* StreamSeek(std.ek* p0, long p1, int p2);
+    internal static extern unsafe std.basic_ostream* StreamSeek(std.basic_ostream* p0, long p1, int p2);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreamTell", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.fj* StreamTell(std.ek* p0, std.fj* p1);
+    internal static extern unsafe std.fpos* StreamTell(std.basic_ostream* p0, std.fpos* p1);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="CodecvtIn", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int CodecvtIn(std.eq* p0, int* p1, sbyte* p2, sbyte* p3, sbyte** p4, sbyte* p5, sbyte* p6, sbyte** p7);
+    internal static extern unsafe int CodecvtIn(std.codecvt* p0, int* p1, sbyte* p2, sbyte* p3, sbyte** p4, sbyte* p5, sbyte* p6, sbyte** p7);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="CodecvtOut", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int CodecvtOut(std.eq* p0, int* p1, sbyte* p2, sbyte* p3, sbyte** p4, sbyte* p5, sbyte* p6, sbyte** p7);
+    internal static extern unsafe int CodecvtOut(std.codecvt* p0, int* p1, sbyte* p2, sbyte* p3, sbyte** p4, sbyte* p5, sbyte* p6, sbyte** p7);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufEback", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe sbyte* StreambufEback(std.er* p0);
+    internal static extern unsafe sbyte* StreambufEback(std.basic_streambuf* p0);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufGptr", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe sbyte* StreambufGptr(std.er* p0);
+    internal static extern unsafe sbyte* StreambufGptr(std.basic_streambuf* p0);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufPbase", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe sbyte* StreambufPbase(std.er* p0);
+    internal static extern unsafe sbyte* StreambufPbase(std.basic_streambuf* p0);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufEgptr", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe sbyte* StreambufEgptr(std.er* p0);
+    internal static extern unsafe sbyte* StreambufEgptr(std.basic_streambuf* p0);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufPptr", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe sbyte* StreambufPptr(std.er* p0);
+    internal static extern unsafe sbyte* StreambufPptr(std.basic_streambuf* p0);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufGndec", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe sbyte* StreambufGndec(std.er* p0);
+    internal static extern unsafe sbyte* StreambufGndec(std.basic_streambuf* p0);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufEpptr", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe sbyte* StreambufEpptr(std.er* p0);
+    internal static extern unsafe sbyte* StreambufEpptr(std.basic_streambuf* p0);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufGninc", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe sbyte* StreambufGninc(std.er* p0);
+    internal static extern unsafe sbyte* StreambufGninc(std.basic_streambuf* p0);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="IosClear", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void IosClear(std.fa* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
+    internal static extern unsafe void IosClear(std.basic_ios* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="IosCtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.fa* IosCtor(std.fa* p0);
+    internal static extern unsafe std.basic_ios* IosCtor(std.basic_ios* p0);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreamCtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.ek* StreamCtor(std.ek* p0, std.er* p1, [MarshalAs(UnmanagedType.U1)] bool p2, int p3);
+    internal static extern unsafe std.basic_ostream* StreamCtor(std.basic_ostream* p0, std.basic_streambuf* p1, [MarshalAs(UnmanagedType.U1)] bool p2, int p3);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="CodecvtUnshift", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int CodecvtUnshift(std.eq* p0, int* p1, sbyte* p2, sbyte* p3, sbyte** p4);
+    internal static extern unsafe int CodecvtUnshift(std.codecvt* p0, int* p1, sbyte* p2, sbyte* p3, sbyte** p4);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufCtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.er* StreambufCtor(std.er* p0);
+    internal static extern unsafe std.basic_streambuf* StreambufCtor(std.basic_streambuf* p0);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufGetloc", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.locale* StreambufGetloc(std.er* p0, std.locale* p1);
+    internal static extern unsafe std.locale* StreambufGetloc(std.basic_streambuf* p0, std.locale* p1);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufSetg", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void StreambufSetg(std.er* p0, sbyte* p1, sbyte* p2, sbyte* p3);
+    internal static extern unsafe void StreambufSetg(std.basic_streambuf* p0, sbyte* p1, sbyte* p2, sbyte* p3);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufInit", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void StreambufInit(std.er* p0);
+    internal static extern unsafe void StreambufInit(std.basic_streambuf* p0);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StreambufInit", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void StreambufInit(std.er* p0, sbyte** p1, sbyte** p2, int* p3, sbyte** p4, sbyte** p5, int* p6);
+    internal static extern unsafe void StreambufInit(std.basic_streambuf* p0, sbyte** p1, sbyte** p2, int* p3, sbyte** p4, sbyte** p5, int* p6);
     [DllImport("msvcp140", CallingConvention=CallingConvention.Cdecl, EntryPoint="CodecvtGetcat", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint CodecvtGetcat(std.locale.facet** p0, std.locale* p1);
     [DllImport("libc", CallingConvention=CallingConvention.Cdecl, EntryPoint="fclose", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
@@ -359,7 +359,7 @@ internal partial class Module1 {
     internal static unsafe std._Iterator_base12* IteratorBaseCopyCtor(std._Iterator_base12* c, std._Iterator_base12* _Right) {
         *(int*)c = 0;
         *(int*)((nint)c + 4) = 0;
-        adp(c, _Right);
+        IteratorBaseAssign(c, _Right);
         return c;
     }
     internal static unsafe void IteratorBaseDtor(std._Iterator_base12* c) {
@@ -786,12 +786,13 @@ internal partial class Module1 {
         ExceptionDtor((std.exception*)c);
     }
     /// <summary>
-    /// Size and capacity start at 0. The length passed to afy excludes the terminating zero.
+    /// Size and capacity start at 0. The length passed to StringAssign excludes the terminating
+    /// zero.
     /// </summary>
-    internal static unsafe std.am* StringCtor(std.am* c, sbyte* _Ptr) {
+    internal static unsafe std.basic_string* StringCtor(std.basic_string* c, sbyte* _Ptr) {
         *(int*)((nint)c + 16) = 0;
         *(int*)((nint)c + 20) = 0;
-        aga(c, false, 0U);
+        StringTidy(c, false, 0U);
         uint len;
         if (*_Ptr == 0) {
             len = 0U;
@@ -805,13 +806,13 @@ internal partial class Module1 {
             while (*ptr != 0);
             len = (uint)((int)((nint)ptr) - (int)((nint)_Ptr));
         }
-        afy(c, _Ptr, len);
+        StringAssign(c, _Ptr, len);
         return c;
     }
-    internal static unsafe void StringDtor(std.am* c) {
-        aga(c, true, 0U);
+    internal static unsafe void StringDtor(std.basic_string* c) {
+        StringTidy(c, true, 0U);
     }
-    internal static unsafe std.am* StringAssign(std.am* c, sbyte* _Ptr) {
+    internal static unsafe std.basic_string* StringAssign(std.basic_string* c, sbyte* _Ptr) {
         sbyte* ptr;
         uint len;
         if (*_Ptr == 0) {
@@ -826,9 +827,9 @@ internal partial class Module1 {
             while (*ptr != 0);
             len = (uint)((int)((nint)ptr) - (int)((nint)_Ptr));
         }
-        return afy(c, _Ptr, len);
+        return StringAssign(c, _Ptr, len);
     }
-    internal static unsafe uint StringSize(std.am* c) {
+    internal static unsafe uint StringSize(std.basic_string* c) {
         return (uint)(*(int*)((nint)c + 16));
     }
     internal static unsafe std.fk* AllocatorCtor(std.fk* c) {
@@ -859,7 +860,7 @@ internal partial class Module1 {
     /// points at one of the current characters, end excluded; null gives false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool StringInside(std.am* c, sbyte* _Ptr) {
+    internal static unsafe bool StringInside(std.basic_string* c, sbyte* _Ptr) {
         if (_Ptr != null) {
             sbyte* ptr;
             sbyte* ptr2;
@@ -891,7 +892,7 @@ internal partial class Module1 {
     internal static unsafe std.fr* AllocatorCopy(std.fr* c, std.fr* A_0) {
         return c;
     }
-    internal static unsafe uint StringMaxSize(std.am* c) {
+    internal static unsafe uint StringMaxSize(std.basic_string* c) {
         return 4294967294U;
     }
     internal static unsafe sbyte* Allocate(std.fm* c, uint _Count) {
@@ -1076,28 +1077,28 @@ internal partial class Module1 {
     internal static unsafe void PT3FlasherSetDevice(PT3Flasher* c, PT3Device* dev) {
         *(PT3Device**)c = dev;
     }
-    internal static unsafe void FstreamDtor(std.jp* c) {
-        std.jp* stream = (std.jp*)((nint)c + 112);
+    internal static unsafe void FstreamDtor(std.basic_fstream* c) {
+        std.basic_fstream* stream = (std.basic_fstream*)((nint)c + 112);
         air(stream);
-        IosDtor((std.fa*)stream);
+        IosDtor((std.basic_ios*)stream);
     }
-    internal static unsafe std.am* StringCtor(std.am* c) {
+    internal static unsafe std.basic_string* StringCtor(std.basic_string* c) {
         *(int*)((nint)c + 16) = 0;
         *(int*)((nint)c + 20) = 0;
-        aga(c, false, 0U);
+        StringTidy(c, false, 0U);
         return c;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsOpen(std.jp* c) {
+    internal static unsafe bool IsOpen(std.basic_fstream* c) {
         return (*(int*)((nint)c + 96) != 0) ? true : false;
     }
-    internal static unsafe void FilebufLock(std.jq* c) {
+    internal static unsafe void FilebufLock(std.basic_filebuf* c) {
         uint file = (uint)(*(int*)((nint)c + 80));
         if (file != 0U) {
             _lock_file((_iobuf*)file);
         }
     }
-    internal static unsafe void FilebufUnlock(std.jq* c) {
+    internal static unsafe void FilebufUnlock(std.basic_filebuf* c) {
         uint file = (uint)(*(int*)((nint)c + 80));
         if (file != 0U) {
             _unlock_file((_iobuf*)file);
@@ -1109,10 +1110,10 @@ internal partial class Module1 {
     /// no conversion is active (offset 64 is zero), then falls back to the one-byte putback buffer
     /// at offset 68. Returns _Meta, 0 in place of EOF, or -1 on failure.
     /// </summary>
-    internal static unsafe int FilebufPbackfail(std.jq* c, int _Meta) {
-        if (StreambufGptr((std.er*)c) != null && (nuint)StreambufEback((std.er*)c) < (nuint)StreambufGptr((std.er*)c)) {
-            if (-1 == _Meta || (byte)(*(StreambufGptr((std.er*)c) - 1)) == _Meta) {
-                StreambufGndec((std.er*)c);
+    internal static unsafe int FilebufPbackfail(std.basic_filebuf* c, int _Meta) {
+        if (StreambufGptr((std.basic_streambuf*)c) != null && (nuint)StreambufEback((std.basic_streambuf*)c) < (nuint)StreambufGptr((std.basic_streambuf*)c)) {
+            if (-1 == _Meta || (byte)(*(StreambufGptr((std.basic_streambuf*)c) - 1)) == _Meta) {
+                StreambufGndec((std.basic_streambuf*)c);
                 int result;
                 if (_Meta == -1) {
                     result = 0;
@@ -1129,10 +1130,10 @@ internal partial class Module1 {
                     return _Meta;
                 }
             }
-            std.jq* putback = (std.jq*)((nint)c + 68);
+            std.basic_filebuf* putback = (std.basic_filebuf*)((nint)c + 68);
             // gptr equal to the putback buffer means that buffer is already in use, so a second
             // put-back fails.
-            if ((nint)StreambufGptr((std.er*)c) != (nint)putback) {
+            if ((nint)StreambufGptr((std.basic_streambuf*)c) != (nint)putback) {
                 *(sbyte*)putback = (sbyte)_Meta;
                 FilebufSetBack(c);
                 return _Meta;
@@ -1146,7 +1147,7 @@ internal partial class Module1 {
     /// buffering (_IOFBF, 0). After setvbuf succeeds, the pointers are rebuilt from the FILE
     /// because its buffer has changed. Returns null when no file is open or setvbuf fails.
     /// </summary>
-    internal static unsafe std.er* FilebufSetbuf(std.jq* c, sbyte* _Buffer, long _Count) {
+    internal static unsafe std.basic_streambuf* FilebufSetbuf(std.basic_filebuf* c, sbyte* _Buffer, long _Count) {
         uint file = (uint)(*(int*)((nint)c + 80));
         if (file != 0U) {
             int mode;
@@ -1156,8 +1157,8 @@ internal partial class Module1 {
                 mode = 0;
             }
             if (setvbuf((_iobuf*)file, _Buffer, mode, (uint)_Count) == 0) {
-                FilebufInit(c, (_iobuf*)(*(int*)((nint)c + 80)), std.jq._Initfl._Openfl);
-                return (std.er*)c;
+                FilebufInit(c, (_iobuf*)(*(int*)((nint)c + 80)), std.basic_filebuf._Initfl._Openfl);
+                return (std.basic_streambuf*)c;
             }
         }
         return null;
@@ -1166,30 +1167,30 @@ internal partial class Module1 {
     /// A codecvt that never converts is stored as 0, meaning no conversion. Otherwise the buffer
     /// pointers are reset so the FILE buffer shared by FilebufInit is not used directly.
     /// </summary>
-    internal static unsafe void FilebufImbue(std.jq* c, std.locale* _Loc) {
-        std.eq* codecvt = akg(_Loc);
+    internal static unsafe void FilebufImbue(std.basic_filebuf* c, std.locale* _Loc) {
+        std.codecvt* codecvt = CodecvtUseFacet(_Loc);
         if (CodecvtAlwaysNoconv((std.codecvt_base*)codecvt)) {
             *(int*)((nint)c + 64) = 0;
         } else {
             *(int*)((nint)c + 64) = (int)codecvt;
-            StreambufInit((std.er*)c);
+            StreambufInit((std.basic_streambuf*)c);
         }
     }
     /// <summary>
     /// A position is the offset at +0 plus the seek position at +8. FposCtor(c, 0, 100) gives 100;
     /// FposCtor(c, 40) gives 40.
     /// </summary>
-    internal static unsafe long FposToLong(std.fj* c) {
+    internal static unsafe long FposToLong(std.fpos* c) {
         return *(long*)((nint)c + 8) + *(long*)c;
     }
-    internal static unsafe std.am* StringCtor(std.am* c, uint _Count, sbyte _Ch) {
+    internal static unsafe std.basic_string* StringCtor(std.basic_string* c, uint _Count, sbyte _Ch) {
         *(int*)((nint)c + 16) = 0;
         *(int*)((nint)c + 20) = 0;
-        aga(c, false, 0U);
-        afy(c, _Count, _Ch);
+        StringTidy(c, false, 0U);
+        StringAssign(c, _Count, _Ch);
         return c;
     }
-    internal static unsafe std.jr* StringBegin(std.am* c, std.jr* d) {
+    internal static unsafe std.jr* StringBegin(std.basic_string* c, std.jr* d) {
         sbyte* ptr;
         // Same small-string rule: a capacity of 16 or more means the first field points to heap
         // storage.
@@ -1202,7 +1203,7 @@ internal partial class Module1 {
         return d;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool FilebufIsOpen(std.jq* c) {
+    internal static unsafe bool FilebufIsOpen(std.basic_filebuf* c) {
         return (*(int*)((nint)c + 80) != 0) ? true : false;
     }
     /// <summary>
@@ -1210,65 +1211,65 @@ internal partial class Module1 {
     /// for none), +68 a one-byte putback buffer ending at +69, +76 the close flag, and +80 the FILE
     /// pointer (0 when closed).
     /// </summary>
-    internal static unsafe void FilebufInit(std.jq* c, _iobuf* _File, std.jq._Initfl _Which) {
-        *(sbyte*)((nint)c + 76) = (sbyte)((_Which == std.jq._Initfl._Openfl) ? 1 : 0);
+    internal static unsafe void FilebufInit(std.basic_filebuf* c, _iobuf* _File, std.basic_filebuf._Initfl _Which) {
+        *(sbyte*)((nint)c + 76) = (sbyte)((_Which == std.basic_filebuf._Initfl._Openfl) ? 1 : 0);
         *(sbyte*)((nint)c + 69) = 0;
-        StreambufInit((std.er*)c);
+        StreambufInit((std.basic_streambuf*)c);
         if (_File != null) {
             sbyte** next = (sbyte**)((nint)_File + 8);
             int* count = (int*)((nint)_File + 4);
             // With a FILE, both the get and put areas use the FILE's own buffer, whose fields at
             // offsets 8, 0 and 4 act as first, next and count.
-            StreambufInit((std.er*)c, next, (sbyte**)_File, count, next, (sbyte**)_File, count);
+            StreambufInit((std.basic_streambuf*)c, next, (sbyte**)_File, count, next, (sbyte**)_File, count);
         }
         *(int*)((nint)c + 80) = (int)_File;
         *(int*)((nint)c + 72) = aan;
         *(int*)((nint)c + 64) = 0;
     }
-    internal static unsafe void FilebufInitcvt(std.jq* c, std.eq* _Newpcvt) {
+    internal static unsafe void FilebufInitcvt(std.basic_filebuf* c, std.codecvt* _Newpcvt) {
         if (CodecvtAlwaysNoconv((std.codecvt_base*)_Newpcvt)) {
             *(int*)((nint)c + 64) = 0;
         } else {
             *(int*)((nint)c + 64) = (int)_Newpcvt;
-            StreambufInit((std.er*)c);
+            StreambufInit((std.basic_streambuf*)c);
         }
     }
-    internal static unsafe void FilebufResetBack(std.jq* c) {
+    internal static unsafe void FilebufResetBack(std.basic_filebuf* c) {
         // Restores the saved get area only while the putback buffer is active. next is set to the
         // saved end, so the restored area counts as fully read.
-        if ((nint)StreambufEback((std.er*)c) == (nint)c + 68) {
+        if ((nint)StreambufEback((std.basic_streambuf*)c) == (nint)c + 68) {
             sbyte* end = (sbyte*)(*(int*)((nint)c + 60));
-            StreambufSetg((std.er*)c, (sbyte*)(*(int*)((nint)c + 56)), end, end);
+            StreambufSetg((std.basic_streambuf*)c, (sbyte*)(*(int*)((nint)c + 56)), end, end);
         }
     }
     /// <summary>
     /// Saves the current get area at +56 and +60 unless it is already the putback buffer, then
     /// points the get area at that single byte.
     /// </summary>
-    internal static unsafe void FilebufSetBack(std.jq* c) {
-        std.jq* putback = (std.jq*)((nint)c + 68);
-        if ((nint)StreambufEback((std.er*)c) != (nint)putback) {
-            *(int*)((nint)c + 56) = (int)StreambufEback((std.er*)c);
-            *(int*)((nint)c + 60) = (int)StreambufEgptr((std.er*)c);
+    internal static unsafe void FilebufSetBack(std.basic_filebuf* c) {
+        std.basic_filebuf* putback = (std.basic_filebuf*)((nint)c + 68);
+        if ((nint)StreambufEback((std.basic_streambuf*)c) != (nint)putback) {
+            *(int*)((nint)c + 56) = (int)StreambufEback((std.basic_streambuf*)c);
+            *(int*)((nint)c + 60) = (int)StreambufEgptr((std.basic_streambuf*)c);
         }
-        StreambufSetg((std.er*)c, (sbyte*)putback, (sbyte*)putback, (sbyte*)((nint)c + 69));
+        StreambufSetg((std.basic_streambuf*)c, (sbyte*)putback, (sbyte*)putback, (sbyte*)((nint)c + 69));
     }
-    internal static unsafe std.fj* FposCtor(std.fj* c, long _Off) {
+    internal static unsafe std.fpos* FposCtor(std.fpos* c, long _Off) {
         *(long*)c = _Off;
         *(long*)((nint)c + 8) = 0L;
         *(int*)((nint)c + 16) = 0;
         return c;
     }
-    internal static unsafe std.fj* FposCtor(std.fj* c, int _State, long _Fileposition) {
+    internal static unsafe std.fpos* FposCtor(std.fpos* c, int _State, long _Fileposition) {
         *(long*)c = 0L;
         *(long*)((nint)c + 8) = _Fileposition;
         *(int*)((nint)c + 16) = _State;
         return c;
     }
-    internal static unsafe int FposState(std.fj* c) {
+    internal static unsafe int FposState(std.fpos* c) {
         return *(int*)((nint)c + 16);
     }
-    internal static unsafe long FposSeekpos(std.fj* c) {
+    internal static unsafe long FposSeekpos(std.fpos* c) {
         return *(long*)((nint)c + 8);
     }
     internal static unsafe sbyte* IteratorPtr(std.jr* c) {
@@ -1347,7 +1348,7 @@ internal partial class Module1 {
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool HasDefaultDomain() {
-        return acn;
+        return hasDefaultDomain;
     }
     internal static void ResetUnlock() {
         sUnlock = 0;
@@ -1407,7 +1408,7 @@ internal partial class Module1 {
         if (sUnlock != 0 && Interlocked.Exchange(ref counter, 1) == 0) {
             // This decrement pairs with the increment in LanguageSupportInitialize. amk runs only
             // for the call that brings the count to zero.
-            bool last = Interlocked.Decrement(ref acp) == 0;
+            bool last = Interlocked.Decrement(ref initializedCount) == 0;
             AppExitCallback();
             if (last) {
                 amk();
@@ -1420,7 +1421,7 @@ internal partial class Module1 {
     internal static unsafe void Cleanup(b.LanguageSupport* instance, Exception innerException) {
         // Same teardown as DomainUnload, used when loading fails.
         try {
-            bool last = Interlocked.Decrement(ref acp) == 0;
+            bool last = Interlocked.Decrement(ref initializedCount) == 0;
             AppExitCallback();
             if (last) {
                 amk();
@@ -1464,7 +1465,7 @@ internal partial class Module1 {
             try {
             }
             finally {
-                Interlocked.Increment(ref acp);
+                Interlocked.Increment(ref initializedCount);
                 flag = true;
             }
             amh(instance);
@@ -1526,12 +1527,12 @@ internal partial class Module1 {
     [DebuggerStepThrough, SecurityCritical]
     internal static unsafe void SetLockObject(object value) {
         lockHandle = null;
-        amx(value);
+        StoreLockObject(value);
     }
     [DebuggerStepThrough, SecuritySafeCritical]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool HasLock() {
-        if (amy() != null) {
+        if (GetLockObject() != null) {
             return true;
         }
         return false;
@@ -1539,8 +1540,8 @@ internal partial class Module1 {
     [DebuggerStepThrough, SecurityCritical]
     internal static void EnterScope() {
         // The lock object is created only on the outermost entry. callDepth then counts nested
-        // entries, and LeaveScope calls amz when it returns to 0, so each EnterScope needs exactly
-        // one LeaveScope.
+        // entries, and LeaveScope calls FreeLockObject when it returns to 0, so each EnterScope
+        // needs exactly one LeaveScope.
         if (!HasLock()) {
             SetLockObject(new object());
             callDepth = 0;
@@ -1551,16 +1552,16 @@ internal partial class Module1 {
     internal static void LeaveScope() {
         callDepth--;
         if (callDepth == 0) {
-            amz();
+            FreeLockObject();
         }
     }
     [SecurityCritical, DebuggerStepThrough]
     internal static void LockEnter() {
-        Monitor.Enter(amy());
+        Monitor.Enter(GetLockObject());
     }
     [DebuggerStepThrough, SecurityCritical]
     internal static void LockExit() {
-        Monitor.Exit(amy());
+        Monitor.Exit(GetLockObject());
     }
     [SecurityCritical, DebuggerStepThrough]
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1680,9 +1681,9 @@ internal partial class Module1 {
             // 128 bytes hold 32 four-byte entries, matching the size of 32 set below. Begin equal
             // to end means an empty list.
             IntPtr intPtr = Marshal.AllocHGlobal(128);
-            adc = (delegate*<void>*)(EncodePointer(intPtr.ToPointer()));
-            ade = adc;
-            adb = 32U;
+            __onexitbegin_m = (delegate*<void>*)(EncodePointer(intPtr.ToPointer()));
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size_m = 32U;
             result = 1;
         }
         return result;
@@ -1704,25 +1705,25 @@ internal partial class Module1 {
         return c;
     }
     /// <summary>
-    /// Walks from the head in adj, reading each next pointer at offset 0 before the node is
-    /// deleted. adj ends up null.
+    /// Walks from the head in _Fac_head, reading each next pointer at offset 0 before the node is
+    /// deleted. _Fac_head ends up null.
     /// </summary>
     internal static unsafe void FacTidyRegDtor(std._Fac_tidy_reg_t* c) {
-        if (adj != null) {
+        if (_Fac_head != null) {
             do {
-                std._Fac_node* node = adj;
-                adj = (std._Fac_node*)(*(int*)adj);
-                anl(node);
+                std._Fac_node* node = _Fac_head;
+                _Fac_head = (std._Fac_node*)(*(int*)_Fac_head);
+                FacNodeDtor(node);
                 delete((void*)node);
             }
-            while (adj != null);
+            while (_Fac_head != null);
         }
     }
     /// <summary>
-    /// Bit 0 of A_0 decides whether the node's memory is freed after anl runs.
+    /// Bit 0 of A_0 decides whether the node's memory is freed after FacNodeDtor runs.
     /// </summary>
     internal static unsafe void* FacNodeDeletingDtor(std._Fac_node* c, uint A_0) {
-        anl(c);
+        FacNodeDtor(c);
         if ((A_0 & 1) != 0) {
             delete((void*)c);
         }
@@ -1740,7 +1741,7 @@ internal partial class Module1 {
         std._Fac_node* head;
         try {
             if (ptr != null) {
-                *(int*)ptr = (int)adj;
+                *(int*)ptr = (int)_Fac_head;
                 *(int*)((nint)ptr + 4) = (int)_This;
                 head = ptr;
             } else {
@@ -1753,7 +1754,7 @@ internal partial class Module1 {
                 delete((void*)ptr);
             }
         }
-        adj = head;
+        _Fac_head = head;
     }
     [DebuggerStepThrough]
     internal static ModuleHandle GetThisModuleHandle() {

@@ -13,16 +13,16 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 8)] public struct _Iterator_base12 { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct _Lockit { }
     public struct ai { }
-    [StructLayout(LayoutKind.Sequential, Size = 24)] public struct am { }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] public struct basic_string { }
     [StructLayout(LayoutKind.Sequential, Size = 24)] public struct an { }
     [StructLayout(LayoutKind.Sequential, Size = 24)] public struct fl { }
     public struct fk { }
     public struct fm { }
     public struct fr { }
-    [StructLayout(LayoutKind.Sequential, Size = 64)] public struct er { }
-    [StructLayout(LayoutKind.Sequential, Size = 72)] public struct fa { }
-    [StructLayout(LayoutKind.Sequential, Size = 96)] public struct ek { }
-    public struct eq { }
+    [StructLayout(LayoutKind.Sequential, Size = 64)] public struct basic_streambuf { }
+    [StructLayout(LayoutKind.Sequential, Size = 72)] public struct basic_ios { }
+    [StructLayout(LayoutKind.Sequential, Size = 96)] public struct basic_ostream { }
+    public struct codecvt { }
     public struct codecvt_base { }
     public struct error_category { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] public struct error_code { }
@@ -37,13 +37,13 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 8)] public struct _Fac_node { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] public struct jr { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] public struct js { }
-    [StructLayout(LayoutKind.Sequential, Size = 24)] public struct fj { }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] public struct fpos { }
     [StructLayout(LayoutKind.Sequential, Size = 88)]
-    public struct jq
+    public struct basic_filebuf
     {
         public enum _Initfl { _Newfl, _Openfl, _Closefl }
     }
-    [StructLayout(LayoutKind.Sequential, Size = 184)] public struct jp { }
+    [StructLayout(LayoutKind.Sequential, Size = 184)] public struct basic_fstream { }
     public struct ios_base
     {
         [StructLayout(LayoutKind.Sequential, Size = 20)] public struct failure { }
@@ -109,28 +109,28 @@ internal partial class Module1 {
     internal static __enative_startup_state __native_startup_state;
     internal static bool acm;
     internal static bool aco;
-    internal static bool acn;
+    internal static bool hasDefaultDomain;
     internal static bool acx;
-    internal static int acp;
+    internal static int initializedCount;
     internal static int aan;
-    internal static uint adb;
-    internal static unsafe delegate*<void>* adc;
-    internal static unsafe delegate*<void>* ade;
-    internal static unsafe std._Fac_node* adj;
-    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="adp", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void adp(std._Iterator_base12* p0, std._Iterator_base12* p1);
-    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="aga", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void aga(std.am* p0, [MarshalAs(UnmanagedType.U1)] bool p1, uint p2);
-    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="afy", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.am* afy(std.am* p0, sbyte* p1, uint p2);
-    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="afy", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.am* afy(std.am* p0, uint p1, sbyte p2);
+    internal static uint __exit_list_size_m;
+    internal static unsafe delegate*<void>* __onexitbegin_m;
+    internal static unsafe delegate*<void>* __onexitend_m;
+    internal static unsafe std._Fac_node* _Fac_head;
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="IteratorBaseAssign", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void IteratorBaseAssign(std._Iterator_base12* p0, std._Iterator_base12* p1);
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StringTidy", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void StringTidy(std.basic_string* p0, [MarshalAs(UnmanagedType.U1)] bool p1, uint p2);
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StringAssign", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe std.basic_string* StringAssign(std.basic_string* p0, sbyte* p1, uint p2);
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="StringAssign", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe std.basic_string* StringAssign(std.basic_string* p0, uint p1, sbyte p2);
     [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="air", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void air(std.jp* p0);
-    [DllImport("msvcp140", CallingConvention=CallingConvention.Cdecl, EntryPoint="akg", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.eq* akg(std.locale* p0);
-    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="anl", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void anl(std._Fac_node* p0);
+    internal static extern unsafe void air(std.basic_fstream* p0);
+    [DllImport("msvcp140", CallingConvention=CallingConvention.Cdecl, EntryPoint="CodecvtUseFacet", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe std.codecvt* CodecvtUseFacet(std.locale* p0);
+    [DllImport("msvcp140", CallingConvention=CallingConvention.ThisCall, EntryPoint="FacNodeDtor", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void FacNodeDtor(std._Fac_node* p0);
     [DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="alp", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static extern bool alp();
@@ -147,12 +147,12 @@ internal partial class Module1 {
     internal static extern void amk();
     [DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="amh", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void amh(b.LanguageSupport* p0);
-    [DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="amx", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern void amx(object p0);
-    [DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="amy", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern object amy();
-    [DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="amz", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal static extern void amz();
+    [DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="StoreLockObject", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    internal static extern void StoreLockObject(object p0);
+    [DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="GetLockObject", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    internal static extern object GetLockObject();
+    [DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="FreeLockObject", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    internal static extern void FreeLockObject();
     [DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="_atexit_m", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _atexit_m(delegate*<void> p0);
     [DllImport("vcruntime140", CallingConvention=CallingConvention.Cdecl, EntryPoint="anp", SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
