@@ -731,7 +731,7 @@ internal partial class Module1 {
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ErrorCategoryEquals(std.error_category* c, std.error_category* _Right) {
-        return (c == _Right) ? true : false;
+        return c == _Right;
     }
     internal static unsafe int ErrorCodeValue(std.error_code* c) {
         return *(int*)c;
@@ -752,14 +752,8 @@ internal partial class Module1 {
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ErrorConditionEquals(std.error_condition* c, std.error_condition* _Right) {
-        bool result;
         // Equal only when both the category pointer at +4 and the value at +0 match.
-        if (*(int*)((nint)c + 4) == *(int*)((nint)_Right + 4) && *(int*)c == *(int*)_Right) {
-            result = true;
-        } else {
-            result = false;
-        }
-        return result;
+        return *(int*)((nint)c + 4) == *(int*)((nint)_Right + 4) && *(int*)c == *(int*)_Right;
     }
     internal static unsafe std.error_condition* ErrorCategoryDefaultCondition(std.error_category* c, std.error_condition* d, int _Errval) {
         *(int*)d = _Errval;
@@ -771,13 +765,7 @@ internal partial class Module1 {
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ErrorCategoryEquivalent(std.error_category* c, std.error_code* _Code, int _Errval) {
-        bool result;
-        if ((nint)c == *(int*)((nint)_Code + 4) && *(int*)_Code == _Errval) {
-            result = true;
-        } else {
-            result = false;
-        }
-        return result;
+        return (nint)c == *(int*)((nint)_Code + 4) && *(int*)_Code == _Errval;
     }
     internal static unsafe void SystemErrorDtor(std.system_error* c) {
         ExceptionDtor((std.exception*)c);
@@ -1090,7 +1078,7 @@ internal partial class Module1 {
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsOpen(std.basic_fstream* c) {
-        return (*(int*)((nint)c + 96) != 0) ? true : false;
+        return *(int*)((nint)c + 96) != 0;
     }
     internal static unsafe void FilebufLock(std.basic_filebuf* c) {
         uint file = (uint)(*(int*)((nint)c + 80));
@@ -1204,7 +1192,7 @@ internal partial class Module1 {
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool FilebufIsOpen(std.basic_filebuf* c) {
-        return (*(int*)((nint)c + 80) != 0) ? true : false;
+        return *(int*)((nint)c + 80) != 0;
     }
     /// <summary>
     /// Layout used by the filebuf methods: +56 and +60 hold the saved get area, +64 the codecvt (0
@@ -1297,15 +1285,15 @@ internal partial class Module1 {
     internal static bool IsInDllMain() {
         // uint.MaxValue in __native_dllmain_reason means not inside DllMain. The values 1 and 0
         // are DLL_PROCESS_ATTACH and DLL_PROCESS_DETACH.
-        return (__native_dllmain_reason != uint.MaxValue) ? true : false;
+        return __native_dllmain_reason != uint.MaxValue;
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsProcessAttach() {
-        return (__native_dllmain_reason == 1) ? true : false;
+        return __native_dllmain_reason == 1;
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsProcessDetach() {
-        return (__native_dllmain_reason == 0) ? true : false;
+        return __native_dllmain_reason == 0;
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsSafeForManagedCode() {

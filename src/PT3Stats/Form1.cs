@@ -847,7 +847,7 @@ namespace PT3Stats {
 		unsafe void timestampEnable_CheckedChanged(object sender, EventArgs e) {
 			if(updatingFeatsCheckboxes == 0) {
 				// Disable timestamp
-				if(timestampEnable.Checked == false) {
+				if(!timestampEnable.Checked) {
 					PT3Flasher.PT3UpdateFeatureEEPROM(devFeatures, 0);
 				}
 				else {
